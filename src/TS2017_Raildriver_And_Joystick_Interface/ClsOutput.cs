@@ -205,7 +205,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
 			// The whole file is overwritten each time. The Ports folder must already exist, and
 			// LoadSettings creates it.
-			using (StreamWriter sw = new StreamWriter(Application.StartupPath + @"\Keymaps\Ports\AssignedPorts.txt"))
+			using (StreamWriter sw = new StreamWriter(Application.StartupPath + @"\KeyMaps\Ports\AssignedPorts.txt"))
 			{
 				// The baud line comes first so that, on reload, ports are created at the saved
 				// speed.

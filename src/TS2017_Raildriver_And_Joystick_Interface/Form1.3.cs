@@ -14,50 +14,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 {
     partial class Form1 : Form
     {
-        Dictionary<string, float> notchSendContinuously = new Dictionary<string, float>();
-
-
-        XDocument docLevers;
-        int delay;
-
-
-        Button btnStopCallback;
-        ToolStripMenuItem mnuPlayAlerter;
-        NumericUpDown numRaildriverSensitivity;
-        ToolStripMenuItem mnuRunOnStartup;
-        internal ToolStripMenuItem mnuOverlay;
-        internal ToolStripMenuItem mnuOverlayShowMain;
-        internal ToolStripMenuItem mnuOverlayShowSteam;
-        internal ToolStripMenuItem mnuOverlayShowMainSpeed;
-        internal ToolStripMenuItem mnuOverlayShowMainBoiler;
-        internal ToolStripMenuItem mnuOverlayShowMainAcceleration;
-        internal ToolStripMenuItem mnuOverlayShowMainBrakes;
-        internal ToolStripMenuItem mnuOverlayShowMainClock;
-        internal ToolStripMenuItem mnuOverlayShowMainControls;
-        internal ToolStripMenuItem mnuOverlayShowMainDistance;
-        internal ToolStripMenuItem mnuOverlayShowMainGradient;
-        internal ToolStripMenuItem mnuOverlayShowMainIndicators;
-        internal ToolStripMenuItem mnuOverlayShowMainNextSpeedLimit;
-        internal ToolStripMenuItem mnuOverlayShowMainWarnings;
-        internal ToolStripMenuItem mnuOverlayShowSteamDriverPrimary;
-        internal ToolStripMenuItem mnuOverlayShowSteamDriverSecondary;
-        internal ToolStripMenuItem mnuOverlayShowSteamFiremanPrimary;
-        internal ToolStripMenuItem mnuOverlayShowSteamFire;
-        internal ToolStripMenuItem mnuOverlayShowSteamFireIndicators;
-        internal ToolStripMenuItem mnuOverlayShowSteamFireControls;
-        internal ToolStripMenuItem mnuOverlayShowSteamWater;
-        internal ToolStripMenuItem mnuOverlayShowSteamWaterIndicators;
-        internal ToolStripMenuItem mnuOverlayShowSteamWaterControls;
-        internal ToolStripMenuItem mnuOverlayShowSteamSteamSafety;
-        internal ToolStripMenuItem mnuModeStandard;
-        internal ToolStripMenuItem mnuModeAdvanced;
-        internal ToolStripMenuItem mnuOverlayShowMainWarningAlarms;
-        internal ToolStripMenuItem mnuOverlayShowMainWarningDoors;
-        internal ToolStripMenuItem mnuOverlayShowMainWarningEmergencyBrake;
-        internal ToolStripMenuItem mnuShowGradientUKStyle;
-        CheckBox chkShowHideLevers;
-
-        internal ToolStripMenuItem mnuOverlayShowMainWarningHandbrake;
         /// <summary>
         /// Restores menu state from Settings\Menu.xml beside the executable; with no file, only the
         /// mode and visibility rules below run on the current designer state.
@@ -580,15 +536,5 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
 
         }
-        ToolStripMenuItem mnuSelectOverlayMonitor;
-        ToolStripComboBox cboSelectedMonitor;
-        ToolStripMenuItem MnuEnabled;
-        internal static string appPath;
-        internal static string railWorksPath;
-
-        internal ToolStripMenuItem mnuOverlayShowMainWarningSpeedLimitAhead;
-        ToolStripMenuItem mnuAutomatcallyCheckOnlineForUpdates;
-        ToolStripMenuItem mnuResetControls;
-        DataGridViewTextBoxColumn AssignedTo;
     }
 }

@@ -556,7 +556,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			{
 				// The list is rebuilt only when the file exists, and it is cleared before
 				// reloading so entries are not duplicated.
-				if (File.Exists(Application.StartupPath + "\\Settings\\controlNames.txt"))
+				if (File.Exists(Application.StartupPath + "\\Settings\\ControlNames.txt"))
 				{
 					controlNames.Clear();
 					using (var reader = new StreamReader(Application.StartupPath + "\\Settings\\ControlNames.txt"))
@@ -696,7 +696,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			// every exit path.
 			var startDir = assetsPath;
 			var frmGetDirectory = new frmGetDirectory();
-			frmGetDirectory.path = railWorksPath + "assets";
+			frmGetDirectory.path = railWorksPath + "Assets";
 			var template = "New_Engine_Template.lua";
 			frmGetDirectory.ShowDialog();
 			assetsPath = frmGetDirectory.selectedDirectory;

@@ -771,9 +771,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         private void UpdateLeverAssignmentDisplay()
         {
-            // The existence check uses "settings" and the load uses "Settings"; both name the same
-            // path on case-insensitive Windows file systems.
-            if (File.Exists(Form1.appPath + @"settings\LeverSettings.xml"))
+            if (File.Exists(Form1.appPath + @"Settings\LeverSettings.xml"))
             {
                 AssignedLevers = new List<JoystickLever>();
                 XDocument storedLevers = new XDocument();

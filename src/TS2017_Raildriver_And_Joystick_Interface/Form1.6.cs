@@ -31,7 +31,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 		/// These statics initialise in textual order, so appPath must stay above its users.
 		/// </summary>
 		internal static string appPath = Application.StartupPath + @"\";
-		internal static string leverFolder = appPath + @"Keymaps\Levers\";
+		internal static string leverFolder = appPath + @"KeyMaps\Levers\";
 		internal static string buttonFolder = appPath + @"KeyMaps\Buttons\";
 
 		/// <summary>

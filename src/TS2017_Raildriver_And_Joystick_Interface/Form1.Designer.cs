@@ -8,52 +8,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 {
     partial class Form1 : Form
     {
-        
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-        ToolStripMenuItem mnuSettings;
-        ToolStripMenuItem mnuEditControlNames;
-        Label lblLoadedButtonMapName;
-        ContextMenuStrip mnuLeverRightClick;
-        ToolStripComboBox cboSelectedMonitor;
-        ToolStripMenuItem MnuEnabled;
-        ToolStripMenuItem MnuUpdateSerialData;
-        ToolStripComboBox mnuDelay_ms;
-        private const int WM_VSCROLL = 277;
-
-
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        static extern int GetScrollPos(IntPtr hWnd, int nBar);
-        [DllImport("user32.dll")]
-        static extern int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw);
-
-        [DllImport("user32.dll")]
-        static extern bool PostMessageA(IntPtr hWnd, int nBar, int wParam, int lParam);
-
-        internal List<EngineControls> engineControls;
-        TS_Methods ts_methods;
-        Input clsInput;
-
-        IntPtr TSHandle;
-        IntPtr currentWindow;
-
-        string currentLoco;
-        bool running;
-        bool tsHasFocus;
-        int delay;
-        int monitorNumber;
-
-        internal static string appPath;
-        internal static string leverFolder;
-        internal static string longButtonMapName;
-        internal static string shortButtonMapName;
-        internal static string railWorksPath;
-        internal static bool raildriverFound;
-
-        ClsOutput Output;
-        bool outputData;
 
         private void mnuCopyButtonMap_Click(object sender, EventArgs e)
         {

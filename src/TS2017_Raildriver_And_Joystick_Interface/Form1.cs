@@ -367,7 +367,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
             //Assets are in Railworks but the Russion version have moved the railworks.exe to the root and
             //put all the folders inside railworks\
-            assetsPath = railWorksPath + @"assets\";
+            assetsPath = railWorksPath + @"Assets\";
             
             Input.SetDllDirectory(railWorksPath + @"plugins\");   //default is where TS2022 stuff is
             Input.SetRailDriverConnected(true);

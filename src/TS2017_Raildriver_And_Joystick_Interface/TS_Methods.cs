@@ -258,7 +258,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         internal string SanitizeFileName(string p)
         {
-            string d = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars());
+            string d = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars()) + "\"<>:|?*\\";
             p = p.Replace("/", " ");
             foreach (var item in d)
             {

@@ -470,9 +470,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     break;
             }
 
-            // The warning sound is expected at sound\SpeedLimitWarning.wav under the application
+            // The warning sound is expected at Sound\SpeedLimitWarning.wav under the application
             // folder. Only the path is set here, and nothing is loaded until it plays.
-            soundPlayer.SoundLocation = Application.StartupPath + "\\sound\\SpeedLimitWarning.wav";
+            soundPlayer.SoundLocation = Application.StartupPath + "\\Sound\\SpeedLimitWarning.wav";
 
             // A background thread does not keep the process alive once the foreground threads end.
             dx = new Thread(dxThread);

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace TS2017_Raildriver_And_Joystick_Interface
+{
+    /// <summary>
+    /// Placeholder holding only the members its callers use, until the form is written.
+    /// </summary>
+    internal partial class SplitAxis : Form
+    {
+        internal string AxisName { get; set; } internal int Mode { get; set; }
+    }
+}
