@@ -12,7 +12,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
         string DownloadURL = "";
 
-        readonly string UpdateURL = "https://www.dropbox.com/s/placeholder/LatestVersion.xml?dl=1";
+        readonly string UpdateURL = System.Configuration.ConfigurationManager.AppSettings["UpdateURL"] ?? "https://www.dropbox.com/s/placeholder/LatestVersion.xml?dl=1";
         XmlTextReader Reader;
         DialogResult dr;
 

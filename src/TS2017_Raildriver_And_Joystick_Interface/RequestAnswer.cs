@@ -1,12 +1,26 @@
+using System;
 using System.Windows.Forms;
 
 namespace TS2017_Raildriver_And_Joystick_Interface
 {
     /// <summary>
-    /// Placeholder holding only the members its callers use, until the form is written.
+    /// Tells the user a newer version is available, with its list of changes, and returns Yes, No
+    /// or Cancel.
     /// </summary>
     internal partial class RequestAnswer : Form
     {
-        internal string _Message { get; set; } internal string _Changes { get; set; }
+        internal RequestAnswer()
+        {
+            InitializeComponent();
+        }
+
+        internal string _Message { get; set; }
+        internal string _Changes { get; set; }
+
+        private void RequestAnswer_Load(object sender, EventArgs e)
+        {
+            lblMessage.Text = _Message;
+            txtChanges.Text = _Changes;
+        }
     }
 }

@@ -3,10 +3,14 @@ using System.Windows.Forms;
 namespace TS2017_Raildriver_And_Joystick_Interface
 {
     /// <summary>
-    /// Placeholder holding only the members its callers use, until the form is written.
+    /// Picks one of several attached Raildrivers; the caller fills cboAttachedRaildrivers and reads
+    /// the selection after OK.
     /// </summary>
     internal partial class frmSelectRaildriver : Form
     {
-        internal ComboBox cboAttachedRaildrivers = new ComboBox();
+        internal frmSelectRaildriver()
+        {
+            InitializeComponent();
+        }
     }
 }

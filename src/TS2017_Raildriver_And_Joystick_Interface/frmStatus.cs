@@ -3,10 +3,14 @@ using System.Windows.Forms;
 namespace TS2017_Raildriver_And_Joystick_Interface
 {
     /// <summary>
-    /// Placeholder holding only the members its callers use, until the form is written.
+    /// Modeless "please wait" window shown while scripts are copied or restored; the caller sets
+    /// lblStatus and the caption and closes it.
     /// </summary>
     internal partial class frmStatus : Form
     {
-        internal Label lblStatus = new Label();
+        internal frmStatus()
+        {
+            InitializeComponent();
+        }
     }
 }

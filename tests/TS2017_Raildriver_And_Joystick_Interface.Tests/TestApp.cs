@@ -99,16 +99,17 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
         internal static void Ui(Action<Dialogs> body)
         {
             Exception failure = null;
+            Dialogs dialogs = null;
             var thread = new Thread(() =>
             {
-                var dialogs = new Dialogs();
+                dialogs = new Dialogs();
                 try { body(dialogs); }
                 catch (Exception e) { failure = e; }
                 finally { dialogs.Dispose(); }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            if (!thread.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("the test's UI thread did not finish");
+            if (!thread.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("the test's UI thread did not finish; dialogs seen: " + string.Join(" | ", dialogs.Seen) + "; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Text + (f.Modal ? " (modal)" : ""))));
             if (failure is TargetInvocationException) failure = failure.InnerException;
             if (failure != null) throw new Exception(failure.Message, failure);
         }
@@ -152,17 +153,29 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             answers.Enqueue(action);
         }
 
+        readonly HashSet<Form> busy = new HashSet<Form>();
+
+        /// <summary>
+        /// The answer is posted rather than run here, so a dialog it opens is answered by later
+        /// ticks; the form is left alone until its answer has returned.
+        /// </summary>
         void Answer()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+            foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
             {
                 if (!form.Modal || Ignore.Contains(form) || !form.Visible) continue;
+                if (busy.Contains(form)) return;
                 Seen.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)) + Texts(form));
                 var answer = answers.Count > 0 ? answers.Dequeue() : null;
-                if (answer == null || !answer(form))
+                busy.Add(form);
+                form.BeginInvoke((Action)(() =>
                 {
-                    if (!Click(form, "OK") && !Click(form, "No") && !Click(form, "Cancel")) form.Close();
-                }
+                    if (answer == null || !answer(form))
+                    {
+                        if (!Click(form, "OK") && !Click(form, "No") && !Click(form, "Cancel")) form.Close();
+                    }
+                    busy.Remove(form);
+                }));
                 return;
             }
         }
