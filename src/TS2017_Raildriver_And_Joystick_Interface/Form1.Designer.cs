@@ -303,12 +303,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                                 shift2 = "";
                                                 break;
                                             case "CONTROL":
-                                                shift1 = "LEFT_CONTROL";
+                                                shift1 = "KEY_LEFTCONTROL";
                                                 shift2 = "";
                                                 break;
                                             case "SHIFT_CONTROL":
-                                                shift1 = "LEFT_SHIFT";
-                                                shift2 = "LEFT_CONTROL";
+                                                shift1 = "KEY_LEFTSHIFT";
+                                                shift2 = "KEY_LEFTCONTROL";
                                                 break;
                                         }
 

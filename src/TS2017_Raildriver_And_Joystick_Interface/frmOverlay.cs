@@ -293,6 +293,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
         internal frmOverlay()
         {
+            // WndProc measures with myFont from the first message on, before Load picks the size.
+            myFont = fm;
             InitializeComponent();
         }
         internal bool running { get; set; }
@@ -3833,7 +3835,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 myDirectXFont.Dispose();
             }
 
-            // myFont is only set after the device exists, so null means Load stopped early.
+            // myFont holds one of the GDI fonts from construction on, so they are all released here.
             if (myFont != null)
             {
                 myFont.Dispose();

@@ -114,6 +114,49 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             if (failure != null) throw new Exception(failure.Message, failure);
         }
 
+        /// <summary>Runs an action once on the UI thread after the given time, also inside poll's loop.</summary>
+        internal static void After(int milliseconds, Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = milliseconds };
+            timer.Tick += (s, e) => { timer.Dispose(); action(); };
+            timer.Start();
+        }
+
+        /// <summary>The stand-in game's value of a control, as its state file holds it.</summary>
+        internal static float GameValue(string control)
+        {
+            var line = File.ReadAllLines(Path.Combine(Game, "plugins", "StandInLoco.txt")).First(l => l.StartsWith(control + " "));
+            return float.Parse(line.Split(' ')[3], System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        internal static void SetGameValue(string control, float value)
+        {
+            var path = Path.Combine(Game, "plugins", "StandInLoco.txt");
+            File.WriteAllLines(path, File.ReadAllLines(path).Select(l => l.StartsWith(control + " ") ? string.Join(" ", l.Split(' ').Take(3)) + " " + value.ToString(System.Globalization.CultureInfo.InvariantCulture) : l));
+        }
+
+        /// <summary>A lever map with the elements the program reads, for a loco of the stand-in game.</summary>
+        internal static void LeverMap(string provider, string product, string engine, params string[][] controls)
+        {
+            var folder = Path.Combine(AppFolder, "KeyMaps", "Levers", provider, product);
+            Directory.CreateDirectory(folder);
+            var map = new System.Xml.Linq.XElement("LeverMapper",
+                new System.Xml.Linq.XElement("ButtonMap", new System.Xml.Linq.XElement("MapName", "Default_ButtonMapper.xml")),
+                new System.Xml.Linq.XElement("InputMapperFileName", new System.Xml.Linq.XElement("Name", "")),
+                new System.Xml.Linq.XElement("EditedFiles", new System.Xml.Linq.XElement("EngineBinFile", engine + ".bin")),
+                new System.Xml.Linq.XElement("OverlayData", new System.Xml.Linq.XElement("AddLineNumbers", 0), new System.Xml.Linq.XElement("SideMargin", 0),
+                    new System.Xml.Linq.XElement("FontSize", 3), new System.Xml.Linq.XElement("FontColour", 3), new System.Xml.Linq.XElement("DrawFontBorder", "True")));
+            foreach (var c in controls)
+            {
+                // group, control name, range, notch values, notch names
+                map.Add(new System.Xml.Linq.XElement("TrainControls",
+                    new System.Xml.Linq.XElement("ControlGroup", c[0]), new System.Xml.Linq.XElement("AssignedTo", c[0]), new System.Xml.Linq.XElement("Direction", "Normal"),
+                    new System.Xml.Linq.XElement("ControlName", c[1]), new System.Xml.Linq.XElement("Enabled", "Yes"), new System.Xml.Linq.XElement("RangeValues", c[2]),
+                    new System.Xml.Linq.XElement("NotchValues", c[3]), new System.Xml.Linq.XElement("NotchNames", c[4]), new System.Xml.Linq.XElement("UseNotches", c[3] == "" ? "No" : "Yes")));
+            }
+            map.Save(Path.Combine(folder, engine + ".xml"));
+        }
+
         /// <summary>Shows the program's main window as Program.Main would, with Form1_Load run.</summary>
         internal static Form1 Start()
         {
