@@ -307,9 +307,22 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             EngineControls speed = controlInGroup("Speed");
             if (speed != null)
             {
-                ControlValues cv = controlNames.FirstOrDefault(c => c.ControlName == speed.Name);
-                speedoType = string.Equals(cv.DisplayUnit, "kph", StringComparison.OrdinalIgnoreCase) ? 2 : 1;
-                currentSpeed = speed.CurrentValue / (speedoType == 2 ? mpstokph : mpstomph);
+                // The speedometer's unit comes from ControlNames.txt; the game's script reports m/s.
+                string unit = controlNames.FirstOrDefault(c => c.ControlName == speed.Name).DisplayUnit ?? string.Empty;
+                if (unit.Equals("kph", StringComparison.OrdinalIgnoreCase))
+                {
+                    speedoType = 2;
+                    currentSpeed = speed.CurrentValue / mpstokph;
+                }
+                else if (unit.Equals("mph", StringComparison.OrdinalIgnoreCase))
+                {
+                    speedoType = 1;
+                    currentSpeed = speed.CurrentValue / mpstomph;
+                }
+                else
+                {
+                    currentSpeed = speed.CurrentValue;
+                }
             }
             bool showKph = (speedoType == 2) != changeMphKph;
             float toDisplaySpeed = showKph ? mpstokph : mpstomph;

@@ -1,0 +1,3 @@
+-- Stand-in engine script of the Class03 electric, under a folder FolderNames.txt must name (Elloks).
+function Update (interval)
+end
