@@ -232,6 +232,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         if (overlay.running == false)
                         {
                             this.overlayShow = false;
+                            overlay.Enabled = true; // a disabled form ignores Close under Mono
                             overlay.Close();
                             overlay = null;
                             return;
@@ -254,6 +255,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         this.overlayShow = false;
 
                         Thread.Sleep(20);
+                        overlay.Enabled = true; // a disabled form ignores Close under Mono
                         overlay.Close();
                         overlay = null;
                         return;

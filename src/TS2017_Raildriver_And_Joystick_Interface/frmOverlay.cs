@@ -293,8 +293,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
         internal frmOverlay()
         {
-            // WndProc measures with myFont from the first message on, before Load picks the size.
-            myFont = fm;
             InitializeComponent();
         }
         internal bool running { get; set; }
@@ -3835,10 +3833,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 myDirectXFont.Dispose();
             }
 
-            // myFont holds one of the GDI fonts from construction on, so they are all released here.
+            // myFont is only set after the device exists, so null means Load stopped early.
             if (myFont != null)
             {
                 myFont.Dispose();
+                myFont = null;
                 fxxl.Dispose();
                 fxl.Dispose();
                 fl.Dispose();
@@ -3931,7 +3930,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             float spaceHeight;
             // One "M" of the current font gives the step for sideways moves in cases 33 and 34. It
             // is measured again after a size change in case 30 so the step matches the new font.
-            SizeF emptySizeF = TextRenderer.MeasureText("M", myFont);
+            // Messages come before Load sets myFont and after FormClosing releases it.
+            SizeF emptySizeF = myFont == null ? SizeF.Empty : TextRenderer.MeasureText("M", myFont);
 
             // The base form handles every message first. Hotkeys are then picked out by message
             // number without changing what the base did with them.
