@@ -174,5 +174,38 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
 
             Assert.Equal(new[] { "StandInRail..DieselPack..Class01 Class01.xml Regulator", "StandInRail..DieselPack..Class02 Class02.xml TrainBrakeControl" }, seen);
         }
+        [Fact]
+        public void AdvancedModeShowsTheOverlayWithTheGamesDataUntilStop()
+        {
+            TestApp.Fresh();
+            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator);
+            File.Copy(Path.Combine(TestApp.AppFolder, "Settings", "Railworks_GetData_Script.lua"), Path.Combine(TestApp.Game, "plugins", "Railworks_GetData_Script.lua"));
+            var getdata = Path.Combine(TestApp.Game, "plugins", "getdata.txt");
+            System.Action<int> script = time => File.WriteAllText(getdata,
+                "ControlType:Speed\nControlName:CurrentSpeed\nMin:0\nMax:0\nValue:-20\nControlType:SimulationTime\nControlName:SimulationTime\nMin:0\nMax:0\nValue:" + time + "\n" +
+                "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\n");
+            File.WriteAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt"), File.ReadAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt")).Where(l => !l.StartsWith("SpeedometerMPH")));
+            clsOverlayData shown = null;
+            bool visible = false;
+            TestApp.Ui(dialogs =>
+            {
+                var form = TestApp.Start();
+                form.mnuModeStandard.Checked = false;
+                form.mnuModeAdvanced.Checked = true;
+                form.mnuOverlay.Checked = true;
+                form.mnuOverlayShowMain.Checked = true;
+                script(100);
+                Drive(form, () => script(101), () => script(102), () => script(103),
+                    () => { var overlay = Application.OpenForms.OfType<frmOverlay>().Single(); visible = overlay.Visible; shown = overlay.data; });
+                form.Close();
+            });
+
+            Assert.True(visible);
+            Assert.Equal(-20, shown.CurrentSpeed);
+            Assert.True(shown.ReverseDirectionByCode);
+            Assert.Equal(50, shown.CurrentSpeedLimit);
+            Assert.Equal("mph", shown.SpeedUnits);
+            Assert.Empty(Application.OpenForms.OfType<frmOverlay>());
+        }
     }
 }
