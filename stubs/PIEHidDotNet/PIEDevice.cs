@@ -69,7 +69,9 @@ namespace PIEHidDotNet
             byte[] report;
             try
             {
-                report = File.ReadAllText(statePath)
+                // Shared for writing, so a tester's program may rewrite the file at any moment.
+                using (var reader = new StreamReader(new FileStream(statePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                report = reader.ReadToEnd()
                     .Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
                     .Select(byte.Parse).ToArray();
             }

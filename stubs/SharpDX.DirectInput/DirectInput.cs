@@ -90,7 +90,13 @@ namespace SharpDX.DirectInput
             var joysticks = new List<string[]>();
             var path = Environment.GetEnvironmentVariable("JOYSTICK_STATE");
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return joysticks;
-            foreach (var line in File.ReadAllLines(path))
+            string text;
+            // Shared for writing, so a tester's program may rewrite the file at any moment.
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+            {
+                text = reader.ReadToEnd();
+            }
+            foreach (var line in text.Split('\n'))
             {
                 var fields = line.Split('|');
                 Guid guid;
