@@ -50,6 +50,13 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             this.tlpLevers.Location = new System.Drawing.Point(12, 12);
             this.tlpLevers.Name = "tlpLevers";
             this.tlpLevers.RowCount = 7;
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
+            this.tlpLevers.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 32F));
             this.tlpLevers.Size = new System.Drawing.Size(760, 280);
             this.tlpLevers.TabIndex = 0;
             // 

@@ -35,7 +35,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 for (int position = 0; position < raildriverLever.position.Count; position++)
                 {
                     if (raildriverLever.position[position].name == "name") continue;
-                    Button button = new Button { AutoSize = true, Tag = new[] { lever, position } };
+                    Button button = new Button { AutoSize = true, Anchor = AnchorStyles.Left, Tag = new[] { lever, position } };
                     showPosition(button);
                     button.Click += position_Click;
                     tlpLevers.Controls.Add(button, position + 2, lever);

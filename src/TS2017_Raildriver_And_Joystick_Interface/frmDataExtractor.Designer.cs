@@ -55,7 +55,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(584, 97);
+            this.ClientSize = new System.Drawing.Size(584, 110);
             this.ControlBox = false;
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.lblProgress);
