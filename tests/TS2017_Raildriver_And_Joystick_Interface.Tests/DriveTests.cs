@@ -178,12 +178,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
         public void AdvancedModeShowsTheOverlayWithTheGamesDataUntilStop()
         {
             TestApp.Fresh();
-            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator);
+            // WiperSpeed is known only through the game's script, so it is sent as a command
+            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator, new[] { "Wiper", "WiperSpeed", "0,1", "0,0.5,1", "Off, Slow, Fast" });
+            TestApp.Desk(128, 150, 35, 40, 90, 220, 40);
             File.Copy(Path.Combine(TestApp.AppFolder, "Settings", "Railworks_GetData_Script.lua"), Path.Combine(TestApp.Game, "plugins", "Railworks_GetData_Script.lua"));
             var getdata = Path.Combine(TestApp.Game, "plugins", "getdata.txt");
             System.Action<int> script = time => File.WriteAllText(getdata,
                 "ControlType:Speed\nControlName:CurrentSpeed\nMin:0\nMax:0\nValue:-20\nControlType:SimulationTime\nControlName:SimulationTime\nMin:0\nMax:0\nValue:" + time + "\n" +
-                "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\n");
+                "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\nControlType:Wiper\nControlName:WiperSpeed\nMin:0\nMax:1\nValue:0\n");
             File.WriteAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt"), File.ReadAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt")).Where(l => !l.StartsWith("SpeedometerMPH")));
             clsOverlayData shown = null;
             bool visible = false;
@@ -206,6 +208,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             Assert.Equal(50, shown.CurrentSpeedLimit);
             Assert.Equal("mph", shown.SpeedUnits);
             Assert.Empty(Application.OpenForms.OfType<frmOverlay>());
+            Assert.Equal("WiperSpeed:1", File.ReadAllText(Path.Combine(TestApp.Game, "plugins", "sendcommand.txt")));
         }
     }
 }
