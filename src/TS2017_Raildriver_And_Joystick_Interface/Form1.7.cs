@@ -26,6 +26,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         private Dictionary<string, Dictionary<int, bool>> axisButtons = new Dictionary<string, Dictionary<int, bool>>();
 
+        /// <summary>
+        /// The Button names of the loaded button map, upper case, per device guid; read once per loco.
+        /// </summary>
+        private ILookup<string, string> mappedButtons = Enumerable.Empty<string>().ToLookup(b => b);
+
         private List<string> sentLines = new List<string>();
         private Stopwatch textBoxWatch = new Stopwatch();
         private Stopwatch gameClock = new Stopwatch();
@@ -183,6 +188,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     longButtonMapName = buttonFolder + shortButtonMapName;
                 }
                 UpdateMapData("ButtonMapper");
+                mappedButtons = docButtons.Descendants("InputMapper").ToLookup(m => (string)m.Element("ControllerGuid") ?? string.Empty, m => ((string)m.Element("Button") ?? string.Empty).ToUpperInvariant());
 
                 if (mnuResetControls.Checked)
                 {
@@ -789,9 +795,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         private void pressAxisButtons(string guid, JoystickDevices jd)
         {
             string[] names = { "X", "Y", "Z", "Rx", "Ry", "Rz", "Slider0", "Slider1" };
-            HashSet<string> mapped = new HashSet<string>(docButtons.Descendants("InputMapper")
-                .Where(m => (string)m.Element("ControllerGuid") == guid)
-                .Select(m => ((string)m.Element("Button") ?? string.Empty).ToUpperInvariant()));
+            HashSet<string> mapped = new HashSet<string>(mappedButtons[guid]);
             Dictionary<int, bool> held;
             if (!axisButtons.TryGetValue(guid, out held))
             {
