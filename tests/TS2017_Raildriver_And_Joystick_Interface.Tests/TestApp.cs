@@ -176,7 +176,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
         readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
         internal readonly List<string> Seen = new List<string>();
-        internal readonly HashSet<Form> Ignore = new HashSet<Form>();
 
         internal Dialogs()
         {
@@ -190,7 +189,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             answers.Enqueue(f => Click(f, button));
         }
 
-        /// <summary>Queue an action for the next dialog that is not a message box or ignored form.</summary>
+        /// <summary>Queue an action for the next dialog.</summary>
         internal void Handle(Func<Form, bool> action)
         {
             answers.Enqueue(action);
@@ -206,7 +205,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
         {
             foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
             {
-                if (!form.Modal || Ignore.Contains(form) || !form.Visible) continue;
+                if (!form.Modal || !form.Visible) continue;
                 if (busy.Contains(form)) return;
                 Seen.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)) + Texts(form));
                 var answer = answers.Count > 0 ? answers.Dequeue() : null;
