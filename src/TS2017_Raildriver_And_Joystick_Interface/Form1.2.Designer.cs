@@ -1151,11 +1151,15 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             // 
             this.mnuMinimizeStartCallback.Name = "mnuMinimizeStartCallback";
             this.mnuMinimizeStartCallback.Size = new System.Drawing.Size(113, 22);
+            this.mnuMinimizeStartCallback.Text = "Start Callback";
+            this.mnuMinimizeStartCallback.Click += new System.EventHandler(this.mnuMinimizeStartCallback_Click);
             // 
             // mnuMinimizeStopCallback
             // 
             this.mnuMinimizeStopCallback.Name = "mnuMinimizeStopCallback";
             this.mnuMinimizeStopCallback.Size = new System.Drawing.Size(113, 22);
+            this.mnuMinimizeStopCallback.Text = "Stop Callback";
+            this.mnuMinimizeStopCallback.Click += new System.EventHandler(this.mnuMinimizeStopCallback_Click);
             // 
             // mnuMinimizeRestore
             // 
@@ -1288,10 +1292,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             // 
             // myNotifyIcon
             // 
+            this.myNotifyIcon.ContextMenuStrip = this.contextMenuStripMinimized;
             this.myNotifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("myNotifyIcon.Icon")));
             this.myNotifyIcon.Text = "TS2017 Raildriver & Joystick Interface";
             this.myNotifyIcon.Visible = true;
-            this.myNotifyIcon.Click += new System.EventHandler(this.myNotifyIcon_Click);
+            this.myNotifyIcon.MouseClick += new System.Windows.Forms.MouseEventHandler(this.myNotifyIcon_Click);
             // 
             // TSHasFocusTimer
             // 

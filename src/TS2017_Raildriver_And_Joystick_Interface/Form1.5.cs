@@ -543,8 +543,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             }
         }
 
-        private void myNotifyIcon_Click(object sender, EventArgs e)
+        /// <summary>
+        /// A left click restores the window; a right click opens the tray menu.
+        /// </summary>
+        private void myNotifyIcon_Click(object sender, MouseEventArgs e)
         {
+            if (e.Button != MouseButtons.Left) return;
             this.Show();
             this.WindowState = FormWindowState.Normal;
         }
@@ -722,6 +726,26 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         {
             this.Show();
             this.WindowState = FormWindowState.Normal;
+        }
+
+        /// <summary>
+        /// The tray menu's Start Callback. The main loop is started after the menu has closed, so the
+        /// loop does not run inside the menu's click.
+        /// </summary>
+        private void mnuMinimizeStartCallback_Click(object sender, EventArgs e)
+        {
+            if (btnStartCallback.Enabled)
+            {
+                BeginInvoke(new MethodInvoker(Start));
+            }
+        }
+
+        private void mnuMinimizeStopCallback_Click(object sender, EventArgs e)
+        {
+            if (btnStopCallback.Enabled)
+            {
+                Stop();
+            }
         }
 
         private void mnuMinimizeExit_Click(object sender, EventArgs e)
