@@ -63,7 +63,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             this.Name = "frmDataExtractor";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Railworks Data Extractor";
-            this.TopMost = true;
             this.ResumeLayout(false);
 
         }

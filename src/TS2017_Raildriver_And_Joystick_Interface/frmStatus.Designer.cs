@@ -51,7 +51,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Please Wait";
-            this.TopMost = true;
             this.ResumeLayout(false);
 
         }
