@@ -6,9 +6,10 @@ namespace IWshRuntimeLibrary
 
     /// <summary>
     /// COM import of the Windows Script Host shortcut interface; the GUID and DispIds must match
-    /// the COM type, so they cannot be changed or reordered freely.
+    /// the COM type. Only some of its members are declared, so it is called through IDispatch by
+    /// DispId rather than by vtable slot.
     /// </summary>
-    [Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B"), ComImport, DefaultMember("FullName")]
+    [Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B"), ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("FullName")]
     [TypeIdentifier]
     public interface IWshShortcut
     {
