@@ -32,6 +32,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         private ILookup<string, string> mappedButtons = Enumerable.Empty<string>().ToLookup(b => b);
 
         private List<string> sentLines = new List<string>();
+
+        /// <summary>
+        /// The value last sent for each control without a lever map entry, by control name.
+        /// </summary>
+        private Dictionary<string, float> sentValues = new Dictionary<string, float>();
         private Stopwatch textBoxWatch = new Stopwatch();
         private Stopwatch gameClock = new Stopwatch();
         private string receivedText = string.Empty;
@@ -146,6 +151,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
             throttleKind = ts_methods.GetControlData(ref engineControls, appPath, railWorksPath);
             trainControls = new Dictionary<string, TrainControls>();
+            sentValues.Clear();
             leverNotches = new Dictionary<string, userdedinedNotches>();
             wiperControls = new Dictionary<string, Dictionary<string, InputMapperValues>>();
             docLevers = new XDocument();
@@ -554,11 +560,23 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         {
             float continuous;
             bool sendAgain = notchSendContinuously.TryGetValue(ec.Name, out continuous) && value == continuous;
-            float lastValue = tc != null ? tc.LastValue : ec.CurrentValue;
+            float lastValue;
+            if (tc != null)
+            {
+                lastValue = tc.LastValue;
+            }
+            else if (!sentValues.TryGetValue(ec.Name, out lastValue))
+            {
+                lastValue = ec.CurrentValue;
+            }
             if (value == lastValue && !sendAgain) return;
             if (tc != null)
             {
                 tc.LastValue = value;
+            }
+            else
+            {
+                sentValues[ec.Name] = value;
             }
 
             if (ec.controlNumber >= 0)
