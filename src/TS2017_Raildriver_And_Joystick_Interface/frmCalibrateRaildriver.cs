@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace TS2017_Raildriver_And_Joystick_Interface
@@ -94,9 +95,17 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         private void frmCalibrateRaildriver_FormClosing(object sender, FormClosingEventArgs e)
         {
             tmrLive.Stop();
-            if (saveRequired && MessageBox.Show("Do you wish to save the calibration?", "Save Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (!saveRequired) return;
+            if (MessageBox.Show("Do you wish to save the calibration?", "Save Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 clsInput.saveCalibrationData(raildriverGUID);
+            }
+            else
+            {
+                // The positions clicked drive the live desk, so the saved calibration (or the
+                // default one, as at start) is put back.
+                string saved = Form1.appPath + @"Settings" + raildriverGUID + "_Calibration.txt";
+                clsInput.loadCalibration(raildriverGUID, File.Exists(saved) ? saved : Form1.appPath + @"Settings\RD_Default_Calibration.txt");
             }
         }
     }
