@@ -535,7 +535,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
 		private void mnuUpdateRailworksLocation_Click(object sender, EventArgs e)
 		{
-			checkRailworksPath();
+			if (checkRailworksPath())
+			{
+				// The folders that Form1_Load takes from the location follow it.
+				assetsPath = railWorksPath + @"Assets\";
+				Input.SetDllDirectory(railWorksPath + @"plugins\");
+			}
 		}
 
 		private void mnuPlayAlerter_Click(object sender, EventArgs e)
