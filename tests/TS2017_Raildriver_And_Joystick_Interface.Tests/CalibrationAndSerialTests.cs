@@ -22,6 +22,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                     TestApp.Desk(201, 27, 35, 40, 90, 40, 40);
                     Dialogs.Click(f, "Full (30)");
                     Dialogs.Click(f, "Save Calibration");
+                    // a position clicked after saving is dropped when the save question is answered No
+                    TestApp.Desk(150, 27, 35, 40, 90, 40, 40);
+                    Dialogs.Click(f, "Neutral (130)");
                     Dialogs.Click(f, "Close");
                     return true;
                 });
@@ -29,6 +32,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
 
                 var input = TestApp.Field<Input>(form, "clsInput");
                 var levers = input.attachedRaildrivers["Raildriver (210) ID (0)"].raildriverLever;
+                Assert.Equal(130, levers[0].position[1].calibrationvalue);
+                Assert.Contains(dialogs.Seen, d => d.Contains("Do you wish to save the calibration?"));
                 levers[0].position[0].calibrationvalue = 0;
                 input.loadCalibration("Raildriver (210) ID (0)", Path.Combine(TestApp.AppFolder, "Settings", "Raildriver (210) ID (0)_Calibration.txt"));
                 form.Close();
@@ -58,9 +63,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 });
                 TestApp.Field<ToolStripMenuItem>(form, "MnuUpdateSerialData").PerformClick();
                 var saved = File.ReadAllLines(ports);
+                // a refused row stops OK, and Cancel then keeps the rows above it as they were
                 dialogs.Handle(f =>
                 {
                     regulator(f).Cells["SerialPort"].Value = "";
+                    Dialogs.All(f).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Last().Cells["SerialPort"].Value = "COM=3";
+                    Dialogs.Click(f, "OK");
                     return Dialogs.Click(f, "Cancel");
                 });
                 TestApp.Field<ToolStripMenuItem>(form, "MnuUpdateSerialData").PerformClick();

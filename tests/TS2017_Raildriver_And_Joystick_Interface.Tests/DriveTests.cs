@@ -178,15 +178,18 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
         public void AdvancedModeShowsTheOverlayWithTheGamesDataUntilStop()
         {
             TestApp.Fresh();
-            // WiperSpeed is known only through the game's script, so it is sent as a command
-            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator, new[] { "Wiper", "WiperSpeed", "0,1", "0,0.5,1", "Off, Slow, Fast" });
+            // WiperSpeed and VirtualBrake are known only through the game's script, so they are sent as commands
+            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator, new[] { "Wiper", "WiperSpeed", "0,1", "0,0.5,1", "Off, Slow, Fast" }, new[] { "TrainBrake", "VirtualBrake", "0,1", "", "" });
             TestApp.Desk(128, 150, 35, 40, 90, 220, 40);
             File.Copy(Path.Combine(TestApp.AppFolder, "Settings", "Railworks_GetData_Script.lua"), Path.Combine(TestApp.Game, "plugins", "Railworks_GetData_Script.lua"));
             var getdata = Path.Combine(TestApp.Game, "plugins", "getdata.txt");
             System.Action<int> script = time => File.WriteAllText(getdata,
                 "ControlType:Speed\nControlName:CurrentSpeed\nMin:0\nMax:0\nValue:-20\nControlType:SimulationTime\nControlName:SimulationTime\nMin:0\nMax:0\nValue:" + time + "\n" +
-                "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\nControlType:Wiper\nControlName:WiperSpeed\nMin:0\nMax:1\nValue:0\n");
+                "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\nControlType:Wiper\nControlName:WiperSpeed\nMin:0\nMax:1\nValue:0\n" +
+                "ControlType:TrainBrake\nControlName:VirtualBrake\nMin:0\nMax:1\nValue:0.5\n");
             File.WriteAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt"), File.ReadAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt")).Where(l => !l.StartsWith("SpeedometerMPH")));
+            var sendcommand = Path.Combine(TestApp.Game, "plugins", "sendcommand.txt");
+            string sent = null;
             clsOverlayData shown = null;
             bool visible = false;
             TestApp.Ui(dialogs =>
@@ -197,7 +200,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 form.mnuOverlay.Checked = true;
                 form.mnuOverlayShowMain.Checked = true;
                 script(100);
-                Drive(form, () => script(101), () => script(102), () => script(103),
+                // the resting levers' values are sent once, though the script keeps reading back others
+                Drive(form, () => script(101), () => { script(102); sent = File.ReadAllText(sendcommand); File.Delete(sendcommand); }, () => script(103),
                     () => { var overlay = Application.OpenForms.OfType<frmOverlay>().Single(); visible = overlay.Visible; shown = overlay.data; });
                 form.Close();
             });
@@ -208,7 +212,60 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             Assert.Equal(50, shown.CurrentSpeedLimit);
             Assert.Equal("mph", shown.SpeedUnits);
             Assert.Empty(Application.OpenForms.OfType<frmOverlay>());
-            Assert.Equal("WiperSpeed:1", File.ReadAllText(Path.Combine(TestApp.Game, "plugins", "sendcommand.txt")));
+            Assert.Equal(new[] { "VirtualBrake:0", "WiperSpeed:1" }, sent.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries).OrderBy(l => l));
+            Assert.False(File.Exists(sendcommand));
+        }
+
+        [Fact]
+        public void TheTrayMenuStopsAndStartsTheCallbackAndItsExitEndsTheProgram()
+        {
+            TestApp.Fresh();
+            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator);
+            var running = new List<bool>();
+            Form1 form = null;
+            TestApp.Ui(dialogs =>
+            {
+                form = new Form1();
+                System.Action<string> tray = item => TestApp.Field<NotifyIcon>(form, "myNotifyIcon").ContextMenuStrip.Items[item].PerformClick();
+                System.Func<bool> started = () => TestApp.Field<Button>(form, "btnStopCallback").Enabled;
+                TestApp.After(500, () => tray("mnuMinimizeStartCallback"));
+                TestApp.After(1500, () => { running.Add(started()); tray("mnuMinimizeStopCallback"); });
+                TestApp.After(2500, () => { running.Add(started()); TestApp.Field<Button>(form, "btnStartCallback").PerformClick(); });
+                // the loop's DoEvents goes on handling what the close leaves queued, as it does in the program
+                TestApp.After(3500, () => { running.Add(started()); tray("mnuMinimizeExit"); System.Threading.Thread.Sleep(200); Application.DoEvents(); });
+                // returns once the program's message loop has ended
+                Application.Run(form);
+            });
+
+            Assert.Equal(new[] { true, false, true }, running);
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void ResetControlsOnStartSetsTheLocosControlsToTheJoysticksSwitches()
+        {
+            TestApp.Fresh();
+            TestApp.LeverMap("StandInRail", "DieselPack", "Class01", Regulator);
+            var map = Path.Combine(TestApp.AppFolder, "KeyMaps", "Levers", "StandInRail", "DieselPack", "Class01.xml");
+            File.WriteAllText(map, File.ReadAllText(map).Replace("<Name></Name>", "<Name>StandInRail_DieselPack_InputMapper.txt</Name>"));
+            Directory.CreateDirectory(Path.Combine(TestApp.AppFolder, "InputMapper"));
+            // the stand-in engine's input mapper, as the extractor writes it
+            File.WriteAllLines(Path.Combine(TestApp.AppFolder, "InputMapper", "StandInRail_DieselPack_InputMapper.txt"), new[] { "Regulator,KEY_A,NOSHIFT,IncreaseControlStart,ButtonDown", "AWSReset,KEY_Q,NOSHIFT,ButtonDown,ButtonDown" });
+            TestApp.Joystick("50,50,50,50,50,50", "0");
+            float awsReset = -1;
+            TestApp.Ui(dialogs =>
+            {
+                var form = TestApp.Start();
+                var buttonMap = Path.Combine(TestApp.AppFolder, "KeyMaps", "Buttons", "Default_ButtonMapper.xml");
+                File.WriteAllText(buttonMap, File.ReadAllText(buttonMap).Replace("</ButtonMapper>",
+                    "<InputMapper><ControllerGuid>" + TestApp.JoystickGuid + "</ControllerGuid><Button>0</Button><Control>AWS Reset</Control><Key>KEY_Q</Key><Extended_Key_1></Extended_Key_1><Extended_Key_2></Extended_Key_2><State>Pressed</State><Delay_ms></Delay_ms></InputMapper></ButtonMapper>"));
+                TestApp.Field<ToolStripMenuItem>(form, "mnuResetControls").Checked = true;
+                Drive(form, () => awsReset = TestApp.GameValue("AWSReset"));
+                form.Close();
+                Assert.Empty(dialogs.Seen);
+            });
+
+            Assert.Equal(1f, awsReset);
         }
     }
 }

@@ -90,10 +90,15 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 dialogs.Press("OK");
                 dialogs.Handle(f => ChooseFile(f, Path.Combine(other, "railworks.exe"), "Open"));
                 TestApp.Field<ToolStripMenuItem>(form, "mnuUpdateRailworksLocation").PerformClick();
+                // Extract All reads the new location's assets without a restart
+                dialogs.Press("Yes");
+                dialogs.Press("No");
+                TestApp.Field<ToolStripMenuItem>(form, "mnuExtractAll").PerformClick();
                 form.Close();
 
                 Assert.Contains("Railworks.exe was not found in", dialogs.Seen[2]);
                 Assert.Equal("RailworksPath=" + other + "\\", File.ReadAllLines(Path.Combine(TestApp.AppFolder, "Settings", "settings.txt"))[0]);
+                Assert.True(File.Exists(Path.Combine(TestApp.AppFolder, "KeyMaps", "Levers", "StandInRail", "DieselPack", "Class01.xml")));
             });
         }
 
