@@ -104,7 +104,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             {
                 // The positions clicked drive the live desk, so the saved calibration (or the
                 // default one, as at start) is put back.
-                string saved = Form1.appPath + @"Settings" + raildriverGUID + "_Calibration.txt";
+                string saved = Form1.appPath + @"Settings\" + raildriverGUID + "_Calibration.txt";
                 clsInput.loadCalibration(raildriverGUID, File.Exists(saved) ? saved : Form1.appPath + @"Settings\RD_Default_Calibration.txt");
             }
         }

@@ -33,6 +33,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 var input = TestApp.Field<Input>(form, "clsInput");
                 var levers = input.attachedRaildrivers["Raildriver (210) ID (0)"].raildriverLever;
                 Assert.Equal(130, levers[0].position[1].calibrationvalue);
+                Assert.Equal(201, levers[0].position[0].calibrationvalue);
                 Assert.Contains(dialogs.Seen, d => d.Contains("Do you wish to save the calibration?"));
                 levers[0].position[0].calibrationvalue = 0;
                 input.loadCalibration("Raildriver (210) ID (0)", Path.Combine(TestApp.AppFolder, "Settings", "Raildriver (210) ID (0)_Calibration.txt"));
