@@ -33,18 +33,19 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         {
             dgvSerialData.EndEdit();
             // Every row is checked before any is taken, so a refused row leaves Output as it was.
-            for (int i = 0; i < Output.serialData.Count; i++)
+            string[] cells = new string[Output.serialData.Count];
+            for (int i = 0; i < cells.Length; i++)
             {
-                if ((dgvSerialData.Rows[i].Cells["SerialPort"].Value ?? string.Empty).ToString().Contains("="))
+                cells[i] = (dgvSerialData.Rows[i].Cells["SerialPort"].Value ?? string.Empty).ToString();
+                if (cells[i].Contains("="))
                 {
                     MessageBox.Show("Row " + (i + 1) + ": a port name can not contain '='.", "Serial Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
             }
-            for (int i = 0; i < Output.serialData.Count; i++)
+            for (int i = 0; i < cells.Length; i++)
             {
-                string ports = (dgvSerialData.Rows[i].Cells["SerialPort"].Value ?? string.Empty).ToString();
-                ports = string.Join(",", ports.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).Where(p => p.Length > 0));
+                string ports = string.Join(",", cells[i].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).Where(p => p.Length > 0));
                 if (ports != (Output.serialData[i].SerialPort ?? string.Empty))
                 {
                     Output.serialData[i].SerialPort = ports;
