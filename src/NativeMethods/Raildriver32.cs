@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace NativeMethods
@@ -14,11 +15,11 @@ namespace NativeMethods
         internal static extern bool SetDllDirectory(string dllPath);
 
         /// <summary>
-        /// A string return makes the marshaler copy the native text and take ownership of the
-        /// returned buffer.
+        /// The text stays in the DLL's own buffer, so it comes back as a pointer for
+        /// Marshal.PtrToStringAnsi and is never freed here.
         /// </summary>
         [DllImport("RailDriver.dll")]
-        internal static extern string GetLocoName();
+        internal static extern IntPtr GetLocoName();
 
         [DllImport("RailDriver.dll")]
         internal static extern void SetRailDriverConnected(bool Value);
@@ -27,7 +28,7 @@ namespace NativeMethods
         internal static extern bool GetRailSimLocoChanged();
 
         [DllImport("RailDriver.dll")]
-        internal static extern string GetControllerList();
+        internal static extern IntPtr GetControllerList();
 
         [DllImport("RailDriver.dll")]
         internal static extern float GetControllerValue(int Control, int Mode);
