@@ -80,8 +80,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                    new XElement("ReverseDirection", false));
 
                     locoLevers.Root.Add(levers);
-
-                    dgvLevers.Rows.Add(new object[] { levers.Element("Lever").Value, levers.Element("JoystickGuid").Value, levers.Element("JoystickName").Value, levers.Element("JoystickAxis").Value, levers.Element("ReverseDirection").Value.ToString() });
                 }
 
                 // XDocument.Save needs the Settings folder to exist already.
