@@ -269,6 +269,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                 {
                                     currentState = list.Value.joystick.GetCurrentState();
                                     list.Value.currentState = currentState;
+                                    list.Value.previousState = currentState;
                                 }
                                 else
                                 {
@@ -674,13 +675,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                         {
                                             currentState = list.Value.joystick.GetCurrentState();
                                             list.Value.previousState = currentState;
+                                            list.Value.previousSliders = currentState.Sliders.ToArray();
                                         }
                                         else
                                         {
                                             if (AssigningButton)
                                             {
                                                 var axisDialog = new SplitAxis();
-                                                axisDialog.AxisName = "Slider0";
+                                                axisDialog.AxisName = "Slider" + i;
                                                 var dialogResult = axisDialog.ShowDialog();
                                                 if (dialogResult == DialogResult.OK)
                                                 {
@@ -729,6 +731,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                     {
                                         strt[jIndex] += 1;
                                         list.Value.previousState = currentState;
+                                        list.Value.previousSliders = s.ToArray();
                                     }
                                 }
                             }
@@ -738,6 +741,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             //joystick has not moved
                             jIndex++;
                         }
+                        jIndex++;
                     }
                 }
 
@@ -1062,7 +1066,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                 {
                                     a = "UP";
                                 }
-                                else if (pv > 4500 && pv < 13500)
+                                else if (pv >= 4500 && pv < 13500)
                                 {
                                     a = "RIGHT";
                                 }
@@ -1308,30 +1312,32 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             {
                 if (raildriverCount > 0)
                 {
-                    var sr = new StreamReader(fName);
-                    while (!sr.EndOfStream)
+                    using (var sr = new StreamReader(fName))
                     {
-                        foreach (var rd in attachedRaildrivers)
+                        if (!sr.EndOfStream)
                         {
-                            if (rd.Key == guid)
+                            foreach (var rd in attachedRaildrivers)
                             {
-                                // The file is read lever by lever, four positions per lever,
-                                // giving 28 lines. Line number = lever * 4 + position + 1, so
-                                // throttle "Full" (lever 1, position 3) is line 8. int.Parse
-                                // throws on a line that is not an integer. If the file runs out
-                                // early, ReadLine returns null and int.Parse throws as well.
-                                for (var i = 0; i < 7; i++)
+                                if (rd.Key == guid)
                                 {
-                                    for (var x = 0; x < 4; x++)
+                                    // The file is read lever by lever, four positions per lever,
+                                    // giving 28 lines. Line number = lever * 4 + position + 1, so
+                                    // throttle "Full" (lever 1, position 3) is line 8. int.Parse
+                                    // throws on a line that is not an integer. If the file runs out
+                                    // early, ReadLine returns null and int.Parse throws as well.
+                                    for (var i = 0; i < 7; i++)
                                     {
-                                        rd.Value.raildriverLever[i].position[x].calibrationvalue =
-                                            int.Parse(sr.ReadLine());
+                                        for (var x = 0; x < 4; x++)
+                                        {
+                                            rd.Value.raildriverLever[i].position[x].calibrationvalue =
+                                                int.Parse(sr.ReadLine());
+                                        }
                                     }
                                 }
                             }
                         }
+                        sr.Close();
                     }
-                    sr.Close();
                 }
             }
         }

@@ -37,6 +37,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 Assert.Contains(dialogs.Seen, d => d.Contains("Do you wish to save the calibration?"));
                 levers[0].position[0].calibrationvalue = 0;
                 input.loadCalibration("Raildriver (210) ID (0)", Path.Combine(TestApp.AppFolder, "Settings", "Raildriver (210) ID (0)_Calibration.txt"));
+                // a key of no attached desk reads nothing and returns
+                input.loadCalibration("Raildriver (210) ID (1)", Path.Combine(TestApp.AppFolder, "Settings", "Raildriver (210) ID (0)_Calibration.txt"));
                 form.Close();
 
                 Assert.Equal(201, levers[0].position[0].calibrationvalue);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -29,21 +30,35 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                     var grid = Dialogs.All(f).OfType<DataGridView>().Single();
                     int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Lever"].Value == "LocoBrake").Index;
                     TestApp.SetField(f, "rowNumber", row);
-                    // the first movement only sets where the axis rests, the second is offered
-                    new Thread(() => { Thread.Sleep(400); TestApp.Joystick("50,50,50,80,50,50", ""); Thread.Sleep(600); TestApp.Joystick("50,50,50,20,50,50", ""); }).Start();
+                    // the first movement only sets where the axes rest, the next is offered; an
+                    // axis or slider answered No is not offered again until it moves
+                    new Thread(() =>
+                    {
+                        Thread.Sleep(400); TestApp.Joystick("80,50,50,50,50,50", ""); Thread.Sleep(600); TestApp.Joystick("20,50,50,50,50,50", "");
+                        Thread.Sleep(800); TestApp.Joystick("20,50,50,50,50,50", "", "-1", "50,0"); Thread.Sleep(800); TestApp.Joystick("20,50,50,20,50,50", "", "-1", "50,0");
+                    }).Start();
                     ((ContextMenuStrip)TestApp.Field<ContextMenuStrip>(f, "mnuRightClick")).Items["mnuAssignControllerAxis"].PerformClick();
                     TestApp.Call(f, "dgvLevers_CellMouseUp", grid, new DataGridViewCellMouseEventArgs(4, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                     return Dialogs.Click(f, "OK");
                 });
+                dialogs.Press("No");
+                dialogs.Press("No");
                 dialogs.Press("Yes");
                 dialogs.Press("Yes");
                 TestApp.Field<ToolStripMenuItem>(form, "mnuAssignLevers").PerformClick();
                 var shown = TestApp.Field<DataGridView>(form, "dgvLeverAssignment").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "LocoBrake").Cells[1].Value;
+                var saved = XDocument.Load(Path.Combine(TestApp.AppFolder, "Settings", "LeverSettings.xml")).Descendants("Levers").Single(l => l.Element("Lever").Value == "LocoBrake");
+
+                // with no settings file the grid still holds each lever once
+                File.Delete(Path.Combine(TestApp.AppFolder, "Settings", "LeverSettings.xml"));
+                int rows = 0;
+                dialogs.Handle(f => { rows = Dialogs.All(f).OfType<DataGridView>().Single().Rows.Count; return Dialogs.Click(f, "Cancel"); });
+                TestApp.Field<ToolStripMenuItem>(form, "mnuAssignLevers").PerformClick();
                 form.Close();
 
-                Assert.Contains("You selected Stand-in Joystick Rx", dialogs.Seen[1]);
+                Assert.Equal(new[] { "X", "Slider[0]", "Rx" }, dialogs.Seen.Skip(1).Take(3).Select(d => d.Substring(d.LastIndexOf(' ') + 1)));
+                Assert.Equal(TestApp.Field<List<string>>(form, "leverNames").Count, rows);
                 Assert.Equal("Stand-in Joystick.RX.Reversed", shown);
-                var saved = XDocument.Load(Path.Combine(TestApp.AppFolder, "Settings", "LeverSettings.xml")).Descendants("Levers").Single(l => l.Element("Lever").Value == "LocoBrake");
                 Assert.Equal(TestApp.JoystickGuid, saved.Element("JoystickGuid").Value);
                 Assert.Equal("true", saved.Element("ReverseDirection").Value);
             });

@@ -65,9 +65,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             File.WriteAllText(RaildriverState, string.Join(" ", report));
         }
 
-        internal static void Joystick(string axes, string buttons, string hats = "-1")
+        internal static void Joystick(string axes, string buttons, string hats = "-1", string sliders = "0,0")
         {
-            File.WriteAllText(JoystickState, JoystickGuid + "|Stand-in Joystick|" + axes + "|0,0|" + buttons + "|" + hats + Environment.NewLine);
+            File.WriteAllText(JoystickState, JoystickGuid + "|Stand-in Joystick|" + axes + "|" + sliders + "|" + buttons + "|" + hats + Environment.NewLine);
         }
 
         internal static void Copy(string from, string to)
