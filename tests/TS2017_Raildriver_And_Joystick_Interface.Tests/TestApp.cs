@@ -65,9 +65,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             File.WriteAllText(RaildriverState, string.Join(" ", report));
         }
 
+        /// <summary>Replaces the file in one step, so the stand-in never reads it half written.</summary>
         internal static void Joystick(string axes, string buttons, string hats = "-1", string sliders = "0,0")
         {
-            File.WriteAllText(JoystickState, JoystickGuid + "|Stand-in Joystick|" + axes + "|" + sliders + "|" + buttons + "|" + hats + Environment.NewLine);
+            File.WriteAllText(JoystickState + ".new", JoystickGuid + "|Stand-in Joystick|" + axes + "|" + sliders + "|" + buttons + "|" + hats + Environment.NewLine);
+            if (File.Exists(JoystickState)) File.Replace(JoystickState + ".new", JoystickState, null);
+            else File.Move(JoystickState + ".new", JoystickState);
         }
 
         internal static void Copy(string from, string to)
