@@ -48,19 +48,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         void poll()
         {
-            // Stop ran while Start was still waiting for the game: Start has restarted the timers
-            // and closed the Raildrivers after Stop, so undo that and leave.
-            if (!running)
-            {
-                overlayTimer.Stop();
-                TSHasFocusTimer.Stop();
-                if (raildriverFound && !clsInput.setupInterface)
-                {
-                    clsInput.OpenRaildrivers();
-                }
-                return;
-            }
-
             if (raildriverFound)
             {
                 clsInput.OpenRaildrivers();
