@@ -140,11 +140,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							var notch = 1f / (fNotches - 1f);
 							for (idx = 0; idx < fNotches - 1; idx++)
 							{
-								// Snaps by lever position. The test needs v <= idx*notch and v >
-								// (idx+1)*notch.
-								if ((double)v <= idx * notch && (double)v > (idx + 1) * notch)
+								// Snaps by lever position. The table runs downward from v=1, so
+								// notch idx sits at 1 - idx*notch.
+								if ((double)v <= 1 - idx * notch && (double)v > 1 - (idx + 1) * notch)
 								{
-									if ((double)v <= ((idx * notch) - ((idx + 1) * notch)) / 2f)
+									if ((double)v <= ((1 - idx * notch) + (1 - (idx + 1) * notch)) / 2f)
 									{
 										calcValue = leverNotches[control].notchValues[idx + 1];
 									}
@@ -163,7 +163,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 								// bracket it, with the notch values descending here.
 								if (calcValue <= leverNotches[control].notchValues[idx] && calcValue > leverNotches[control].notchValues[idx + 1])
 								{
-									if (calcValue <= (leverNotches[control].notchValues[idx] - leverNotches[control].notchValues[idx + 1]) / 2f)
+									if (calcValue <= (leverNotches[control].notchValues[idx] + leverNotches[control].notchValues[idx + 1]) / 2f)
 									{
 										calcValue = leverNotches[control].notchValues[idx + 1];
 									}
