@@ -872,7 +872,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         sf = TextRenderer.MeasureText(myText2[0], myFont);
 
                         //no code / user reverse
-                        if (data.NextSpeedLimitDistance == -1)
+                        if (data.NextSpeedLimitBackDistance == -1)
                         {
                             myText2[1] = data.CurrentSpeedLimit.ToString() + data.SpeedUnits + " @ -.--" + data.DistanceUnits;
 
@@ -1872,13 +1872,13 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             DrawShadowText(myDirectXFont, myText2, new Point(sideMargin, (int)((LineNumber + addLineNumbers) * lineMultiplier)), white);
                         }
 
-                        if (data.Lubricator != -1000)
+                        if (data.LubricatorWarming != -1000)
                         {
                             LineNumber++;
                             string[] myText2 = new string[] { "Warming Lubricator: ", "" };
 
                             sf = TextRenderer.MeasureText(myText2[0], myFont);
-                            myText2[1] = ((int)(data.Lubricator * 100)).ToString() + "%";
+                            myText2[1] = ((int)(data.LubricatorWarming * 100)).ToString() + "%";
 
                             if (textWidthLeft < myText2[0].Length)
                                 textWidthLeft = myText2[0].Length;
@@ -2521,13 +2521,13 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             DrawShadowText(myDirectXFont, myText2, new Point(sideMargin, (int)((LineNumber + addLineNumbers) * lineMultiplier)), white);
                         }
 
-                        if (data.Lubricator != -1000)
+                        if (data.LubricatorWarming != -1000)
                         {
                             LineNumber++;
                             string[] myText2 = new string[] { "Warming Lubricator: ", "" };
 
                             sf = TextRenderer.MeasureText(myText2[0], myFont);
-                            myText2[1] = ((int)(data.Lubricator * 100)).ToString() + "%";
+                            myText2[1] = ((int)(data.LubricatorWarming * 100)).ToString() + "%";
 
                             if (textWidthLeft < myText2[0].Length)
                                 textWidthLeft = myText2[0].Length;
@@ -3811,10 +3811,13 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         private void frmOverlay_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Clearing running makes the loop leave at its next check. The short wait comes before
-            // the fonts and device it draws with are disposed.
+            // Clearing running makes the loop leave at its next check. The close waits for it to
+            // leave before the fonts and device it draws with are disposed.
             running = false;
-            Thread.Sleep(20);
+            if (dx != null)
+            {
+                dx.Join();
+            }
 
             // Id 0 is released here separately because UnregisterKeys starts at 1.
             UnregisterHotKey(this.Handle, 0);
@@ -4128,10 +4131,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                     case 30://Shift + Alt + S
                         {
-                            // spaceHeight keeps the line pitch from before the change, taken from
-                            // sf as last measured, so the vertical offset can be rescaled to the
-                            // new pitch.
-                            spaceHeight = sf.Height;
+                            // spaceHeight keeps the line pitch from before the change, so the
+                            // vertical offset can be rescaled to the new pitch.
+                            spaceHeight = lineMultiplier;
 
                             // Each press steps the font down one size and wraps from extra small
                             // back to extra large: XL → L → M → S → XS → XL. fxxl is never chosen
