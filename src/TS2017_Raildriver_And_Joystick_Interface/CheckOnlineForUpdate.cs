@@ -137,6 +137,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             YesNoCnl._Message = "There is an update available to Version " + LatestVersion.ToString() + "\r\nDo you wish to download the update Y/N/Cancel";
             YesNoCnl._Changes = s;
             dr = YesNoCnl.ShowDialog();
+            YesNoCnl.Dispose();
         }
 
     }

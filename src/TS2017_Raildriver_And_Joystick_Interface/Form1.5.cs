@@ -154,8 +154,15 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             float.TryParse(docLevers.Root.Element("OverlayData").Element("AddLineNumbers").Value, out addLineNumbers);
                             Int32.TryParse(docLevers.Root.Element("OverlayData").Element("SideMargin").Value, out sideMargin);
                             Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontSize").Value, out fontSize);
-                            Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontColour").Value, out fontColour);
-                            bool.TryParse(docLevers.Root.Element("OverlayData").Element("DrawFontBorder").Value, out drawFontBorder);
+                            // A value that does not parse keeps the default above.
+                            if (!Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontColour").Value, out fontColour))
+                            {
+                                fontColour = 3;
+                            }
+                            if (!bool.TryParse(docLevers.Root.Element("OverlayData").Element("DrawFontBorder").Value, out drawFontBorder))
+                            {
+                                drawFontBorder = true;
+                            }
                         }
                         catch (Exception)
                         {
@@ -283,14 +290,16 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             {
                 if (mnuModeStandard.Checked)
                 {
-                    // The check marks are flipped before the switch and are not changed again when
-                    // the fallback mode is the one that succeeds.
+                    // The check marks are flipped before the switch, and flipped back when the
+                    // fallback mode is the one that succeeds.
                     mnuModeAdvanced.Checked = true;
                     mnuModeStandard.Checked = false;
                     bool success = this.SetAdvanced();
                     if (!success)
                     {
                         success = this.SetStandard();
+                        mnuModeStandard.Checked = success;
+                        mnuModeAdvanced.Checked = !success;
                     }
                     if (!success)
                     {
@@ -307,6 +316,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     if (!success)
                     {
                         success = this.SetAdvanced();
+                        mnuModeAdvanced.Checked = success;
+                        mnuModeStandard.Checked = !success;
                     }
                     if (!success)
                     {
