@@ -46,9 +46,16 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 "<Lever>LocoBrake</Lever>\n    <JoystickGuid>" + TestApp.JoystickGuid + "</JoystickGuid>\n    <JoystickName>Stand-in Joystick</JoystickName>\n    <JoystickAxis>RX</JoystickAxis>\n    <ReverseDirection>true"));
             var keysWhilePressed = new string[0];
             float regulator = -1, brake = -1, reverser = -1, locoBrake = -1;
+            string stoppedWaiting = null;
             TestApp.Ui(dialogs =>
             {
                 var form = TestApp.Start();
+                // Stop while Start waits for the game leaves the interface stopped
+                var loco = Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt");
+                File.Move(loco, loco + ".off");
+                Drive(form);
+                File.Move(loco + ".off", loco);
+                stoppedWaiting = TestApp.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text + " " + TestApp.Field<Timer>(form, "overlayTimer").Enabled + " " + TestApp.Field<Input>(form, "clsInput").setupInterface;
                 var buttonMap = Path.Combine(TestApp.AppFolder, "KeyMaps", "Buttons", "Default_ButtonMapper.xml");
                 File.WriteAllText(buttonMap, File.ReadAllText(buttonMap).Replace("</ButtonMapper>",
                     "<InputMapper><ControllerGuid>" + TestApp.JoystickGuid + "</ControllerGuid><Button>0</Button><Control>Horn</Control><Key>KEY_H</Key><Extended_Key_1>KEY_LEFTSHIFT</Extended_Key_1><Extended_Key_2></Extended_Key_2><State></State><Delay_ms></Delay_ms></InputMapper></ButtonMapper>"));
@@ -60,6 +67,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 form.Close();
             });
 
+            Assert.Equal("Stopped False True", stoppedWaiting);
             Assert.Equal(1f, regulator);
             Assert.Equal(1f, brake);
             Assert.Equal(1f, reverser);
@@ -90,6 +98,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 // with a neutral notch each half of the travel maps to one side of it; a range alone is linear
                 Assert.Equal(0f, Notch(form, "-1,0N,1", "-1,1", 0.5f, "Normal"));
                 Assert.Equal(-0.5f, Notch(form, "", "-1,1", 0.25f, "Normal"));
+                // a table that runs downward snaps to the nearer notch, by value or, when it turns back, by position
+                Assert.Equal(0.25f, Notch(form, "1,0.75,0.5,0.25,0", "1,0", 0.3f, "Normal"));
+                Assert.Equal(0.25f, Notch(form, "1,0.25,0.75,0", "1,0", 0.6f, "Normal"));
                 // no notches and no range: the control's own limits
                 Form1.leverNotches = new Dictionary<string, userdedinedNotches> { { "C", new userdedinedNotches { useNotches = "No" } } };
                 Assert.Equal(2.5f, (float)TestApp.Call(form, "sendNotchValue", "C", 0.75f, -5f, 5f, "Normal"));
@@ -183,14 +194,16 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
             TestApp.Desk(128, 150, 35, 40, 90, 220, 40);
             File.Copy(Path.Combine(TestApp.AppFolder, "Settings", "Railworks_GetData_Script.lua"), Path.Combine(TestApp.Game, "plugins", "Railworks_GetData_Script.lua"));
             var getdata = Path.Combine(TestApp.Game, "plugins", "getdata.txt");
-            System.Action<int> script = time => File.WriteAllText(getdata,
-                "ControlType:Speed\nControlName:CurrentSpeed\nMin:0\nMax:0\nValue:-20\nControlType:SimulationTime\nControlName:SimulationTime\nMin:0\nMax:0\nValue:" + time + "\n" +
+            // a limit lies ahead and none behind
+            System.Action<int, int> script = (time, speed) => File.WriteAllText(getdata,
+                "ControlType:Speed\nControlName:CurrentSpeed\nMin:0\nMax:0\nValue:" + speed + "\nControlType:SimulationTime\nControlName:SimulationTime\nMin:0\nMax:0\nValue:" + time + "\n" +
                 "ControlType:CurrentSpeedLimit\nControlName:CurrentSpeedLimit\nMin:0\nMax:0\nValue:22.352\nControlType:Wiper\nControlName:WiperSpeed\nMin:0\nMax:1\nValue:0\n" +
+                "ControlType:NextSpeedLimitSpeed\nControlName:NextSpeedLimitSpeed\nMin:0\nMax:0\nValue:13.4112\nControlType:NextSpeedLimitDistance\nControlName:NextSpeedLimitDistance\nMin:0\nMax:0\nValue:500\n" +
                 "ControlType:TrainBrake\nControlName:VirtualBrake\nMin:0\nMax:1\nValue:0.5\n");
             File.WriteAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt"), File.ReadAllLines(Path.Combine(TestApp.Game, "plugins", "StandInLoco.txt")).Where(l => !l.StartsWith("SpeedometerMPH")));
             var sendcommand = Path.Combine(TestApp.Game, "plugins", "sendcommand.txt");
-            string sent = null;
-            clsOverlayData shown = null;
+            string sent = null, shown = null;
+            float limitBehindUser = 0;
             bool visible = false;
             TestApp.Ui(dialogs =>
             {
@@ -199,18 +212,19 @@ namespace TS2017_Raildriver_And_Joystick_Interface.Tests
                 form.mnuModeAdvanced.Checked = true;
                 form.mnuOverlay.Checked = true;
                 form.mnuOverlayShowMain.Checked = true;
-                script(100);
+                script(100, -20);
                 // the resting levers' values are sent once, though the script keeps reading back others
-                Drive(form, () => script(101), () => { script(102); sent = File.ReadAllText(sendcommand); File.Delete(sendcommand); }, () => script(103),
-                    () => { var overlay = Application.OpenForms.OfType<frmOverlay>().Single(); visible = overlay.Visible; shown = overlay.data; });
+                Drive(form, () => script(101, -20), () => { script(102, -20); sent = File.ReadAllText(sendcommand); File.Delete(sendcommand); }, () => script(103, -20),
+                    () => { var overlay = Application.OpenForms.OfType<frmOverlay>().Single(); visible = overlay.Visible; shown = overlay.data.CurrentSpeed + " " + overlay.data.ReverseDirectionByCode + " " + overlay.data.CurrentSpeedLimit + overlay.data.SpeedUnits; },
+                    // driving forward with the view turned back by the user, the limit behind is none, so the current one shows
+                    () => { script(104, 20); TestApp.Field<clsOverlayData>(form, "overlayData").ReversedDirectionByUser = true; },
+                    () => limitBehindUser = TestApp.Field<float>(Application.OpenForms.OfType<frmOverlay>().Single(), "nextSpeedLimit"));
                 form.Close();
             });
 
             Assert.True(visible);
-            Assert.Equal(-20, shown.CurrentSpeed);
-            Assert.True(shown.ReverseDirectionByCode);
-            Assert.Equal(50, shown.CurrentSpeedLimit);
-            Assert.Equal("mph", shown.SpeedUnits);
+            Assert.Equal("-20 True 50mph", shown);
+            Assert.Equal(50, limitBehindUser);
             Assert.Empty(Application.OpenForms.OfType<frmOverlay>());
             Assert.Equal(new[] { "VirtualBrake:0", "WiperSpeed:1" }, sent.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries).OrderBy(l => l));
             Assert.False(File.Exists(sendcommand));
