@@ -155,13 +155,15 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             Int32.TryParse(docLevers.Root.Element("OverlayData").Element("SideMargin").Value, out sideMargin);
                             Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontSize").Value, out fontSize);
                             // A value that does not parse keeps the default above.
-                            if (!Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontColour").Value, out fontColour))
+                            int parsedColour;
+                            if (Int32.TryParse(docLevers.Root.Element("OverlayData").Element("FontColour").Value, out parsedColour))
                             {
-                                fontColour = 3;
+                                fontColour = parsedColour;
                             }
-                            if (!bool.TryParse(docLevers.Root.Element("OverlayData").Element("DrawFontBorder").Value, out drawFontBorder))
+                            bool parsedBorder;
+                            if (bool.TryParse(docLevers.Root.Element("OverlayData").Element("DrawFontBorder").Value, out parsedBorder))
                             {
-                                drawFontBorder = true;
+                                drawFontBorder = parsedBorder;
                             }
                         }
                         catch (Exception)
