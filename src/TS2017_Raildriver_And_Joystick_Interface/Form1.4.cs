@@ -650,6 +650,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					}
 					catch (Exception e2)
 					{
+						status?.Close();
+						status = null;
 						MessageBox.Show("Error restoring files from backup" + "\r\n\r\n" + e2, "Restore Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 					}
 					// When the restore fails, control falls through to the full extraction below.

@@ -689,6 +689,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             }
             catch (Exception exc)
             {
+                this.status?.Close();
+                this.status = null;
                 MessageBox.Show("Unable to undo files\r\nResetting to \"Advanced Mode\"" + exc.ToString(), "File Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 return false;
             }
@@ -730,6 +732,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             }
             catch (Exception exc)
             {
+                this.status?.Close();
+                this.status = null;
                 MessageBox.Show("Unable to restore from backup\r\nResetting Files to Standard Mode.\r\n" + exc.ToString(), "File Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 return false;
             }
