@@ -106,8 +106,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 // The same snapshot is stored as both current and previous, so the first
                 // comparison after enumeration sees no movement.
-                var joystickState = new JoystickState();
-                joystickState = joystick.GetCurrentState();
+                var joystickState = joystick.GetCurrentState();
                 var cap = joystick.Capabilities;
 
                 jd.joystick = joystick;
@@ -212,7 +211,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             // One counter per joystick. The first movement past the threshold only moves the
             // baseline and bumps the counter. A prompt appears only on a later movement, so a
             // single twitch does not open a confirmation.
-            var strt = new int[joystickCount];
+            var movementCount = new int[joystickCount];
 
            
             foreach (var list in attachedJoysticks)
@@ -222,8 +221,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 list.Value.previousState = list.Value.joystick.GetCurrentState();
                 if (list.Value.currentSliders != null && list.Value.currentSliders.Length > 0)
                 {
-                    var js = new JoystickState();
-                    js = list.Value.joystick.GetCurrentState();
+                    var js = list.Value.joystick.GetCurrentState();
                     list.Value.previousSliders = js.Sliders.ToArray();
                 }
             }
@@ -262,7 +260,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         if ((currentState.X > list.Value.previousState.X + 5) ||
                             (currentState.X < list.Value.previousState.X - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "X");
                                 if (res == false)
@@ -325,14 +323,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
                         else if ((currentState.Y > list.Value.previousState.Y + 5) ||
                                  (currentState.Y < list.Value.previousState.Y - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "Y");
                                 if (res == false)
@@ -390,14 +388,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
                         else if ((currentState.Z > list.Value.previousState.Z + 5) ||
                                  (currentState.Z < list.Value.previousState.Z - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "Z");
                                 if (res == false)
@@ -455,14 +453,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
                         else if ((currentState.RotationX > list.Value.previousState.RotationX + 5) ||
                                  (currentState.RotationX < list.Value.previousState.RotationX - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "Rx");
                                 if (res == false)
@@ -524,14 +522,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
                         else if ((currentState.RotationY > list.Value.previousState.RotationY + 5) ||
                                  (currentState.RotationY < list.Value.previousState.RotationY - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "Ry");
                                 if (res == false)
@@ -589,14 +587,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
                         else if ((currentState.RotationZ > list.Value.previousState.RotationZ + 5) ||
                                  (currentState.RotationZ < list.Value.previousState.RotationZ - 5))
                         {
-                            if (strt[jIndex] > 0)
+                            if (movementCount[jIndex] > 0)
                             {
                                 res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'), "Rz");
                                 if (res == false)
@@ -654,7 +652,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                             else
                             {
-                                strt[jIndex] += 1;
+                                movementCount[jIndex] += 1;
                                 list.Value.previousState = currentState;
                             }
                         }
@@ -667,7 +665,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                 if (s[i] > list.Value.previousSliders[i] + 5 ||
                                     s[i] < list.Value.previousSliders[i] - 5)
                                 {
-                                    if (strt[jIndex] > 0)
+                                    if (movementCount[jIndex] > 0)
                                     {
                                         res = checkResult(list.Value.joystick.Information.InstanceName.TrimEnd('\0'),
                                             "Slider[" + i + "]");
@@ -729,7 +727,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                     }
                                     else
                                     {
-                                        strt[jIndex] += 1;
+                                        movementCount[jIndex] += 1;
                                         list.Value.previousState = currentState;
                                         list.Value.previousSliders = s.ToArray();
                                     }
@@ -751,16 +749,16 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     // The bytes are compared as ints, so near the ends a bound cannot be crossed.
                     // From a baseline of 3 the lower bound is -2, and from 252 the upper bound is
                     // 257.
-                    byte diff = 0;
+                    byte leverValue = 0;
                     var jitter = 5;
                     foreach (var rl in attachedRaildrivers)
                     {
                         //read
-                        var rrData = rl.Value.olddata.ToArray();
+                        var baseline = rl.Value.olddata.ToArray();
                         rl.Value.device.ReadLast(ref rl.Value.rData);
                         //reverser
-                        diff = rl.Value.rData[1];
-                        if (diff > (rrData[1] + jitter) || diff < (rrData[1] - jitter))
+                        leverValue = rl.Value.rData[1];
+                        if (leverValue > (baseline[1] + jitter) || leverValue < (baseline[1] - jitter))
                         {
                             var res = checkResult("Raildriver", "Reverser");
                             if (res == false)
@@ -779,8 +777,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         else
                         {
                             //tandb
-                            diff = rl.Value.rData[2];
-                            if (diff > (rrData[2] + jitter) || diff < (rrData[2] - jitter))
+                            leverValue = rl.Value.rData[2];
+                            if (leverValue > (baseline[2] + jitter) || leverValue < (baseline[2] - jitter))
                             {
                                 var res = checkResult("Raildriver", "ThrottleAndBrake");
                                 if (res == false)
@@ -799,8 +797,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             else
                             {
                                 //td
-                                diff = rl.Value.rData[3];
-                                if (diff > (rrData[3] + jitter) || diff < (rrData[3] - jitter))
+                                leverValue = rl.Value.rData[3];
+                                if (leverValue > (baseline[3] + jitter) || leverValue < (baseline[3] - jitter))
                                 {
                                     var res = checkResult("Raildriver", "TrainBrake");
                                     if (res == false)
@@ -819,8 +817,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                 else
                                 {
                                     //lb
-                                    diff = rl.Value.rData[4];
-                                    if (diff > (rrData[4] + jitter) || diff < (rrData[4] - jitter))
+                                    leverValue = rl.Value.rData[4];
+                                    if (leverValue > (baseline[4] + jitter) || leverValue < (baseline[4] - jitter))
                                     {
                                         var res = checkResult("Raildriver", "LocoBrake");
                                         if (res == false)
@@ -839,8 +837,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                     else
                                     {
                                         //wiper 
-                                        diff = rl.Value.rData[6];
-                                        if (diff > (rrData[6] + jitter) || diff < (rrData[6] - jitter))
+                                        leverValue = rl.Value.rData[6];
+                                        if (leverValue > (baseline[6] + jitter) || leverValue < (baseline[6] - jitter))
                                         {
                                             var res = checkResult("Raildriver", "Wiper");
                                             if (res == false)
@@ -859,8 +857,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                         else
                                         {
                                             //lights
-                                            diff = rl.Value.rData[7];
-                                            if (diff > (rrData[7] + jitter) || diff < (rrData[7] - jitter))
+                                            leverValue = rl.Value.rData[7];
+                                            if (leverValue > (baseline[7] + jitter) || leverValue < (baseline[7] - jitter))
                                             {
                                                 var res = checkResult("Raildriver", "Lights");
                                                 if (res == false)
@@ -911,8 +909,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             {
                 foreach (var list in attachedJoysticks)
                 {
-                    var js = new JoystickState();
-                    js = list.Value.joystick.GetCurrentState();
+                    var js = list.Value.joystick.GetCurrentState();
                     list.Value.previousButtonState = js.Buttons;
                 }
             }
@@ -932,12 +929,12 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         // from the first entry in attachedRaildrivers, whichever device a is.
                         var k = attachedRaildrivers.First().Key;
 
-                        float diff = attachedRaildrivers[k].rData[5];
+                        float leverValue = attachedRaildrivers[k].rData[5];
                         // raildriverButtons must already exist, from createButtonsList, because
                         // index 45 is written here before any button is seen.
                         attachedRaildrivers[k].raildriverButtons[45].isToggleButton = true;
                         // bail off
-                        if (diff > ((attachedRaildrivers[k].raildriverLever[4].position[3].calibrationvalue -
+                        if (leverValue > ((attachedRaildrivers[k].raildriverLever[4].position[3].calibrationvalue -
                                      attachedRaildrivers[k].raildriverLever[4].position[0].calibrationvalue)/2 +
                                     attachedRaildrivers[k].raildriverLever[4].position[0].calibrationvalue))
                         {
@@ -1033,8 +1030,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 {
                     foreach (var list in attachedJoysticks)
                     {
-                        var joystickState = new JoystickState();
-                        joystickState = list.Value.joystick.GetCurrentState();
+                        var joystickState = list.Value.joystick.GetCurrentState();
                         list.Value.currentButtonState = joystickState.Buttons;
 
                         for (var i = 0; i < list.Value.currentButtonState.Length; i++)
@@ -1045,7 +1041,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             {
                                 b = i;
                                 str[0] = list.Value.joystick.Information.InstanceGuid.ToString();
-                                str[1] = list.Value.joystick.Information.InstanceName.ToString();
+                                str[1] = list.Value.joystick.Information.InstanceName;
                                 str[2] = b.ToString();
 
                                 sw.Stop();
@@ -1061,35 +1057,35 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             // to DOWN.
                             if (pv > -1)
                             {
-                                var a = "";
+                                var direction = "";
                                 if (pv >= 31500 || pv < 4500)
                                 {
-                                    a = "UP";
+                                    direction = "UP";
                                 }
                                 else if (pv >= 4500 && pv < 13500)
                                 {
-                                    a = "RIGHT";
+                                    direction = "RIGHT";
                                 }
                                 else if (pv >= 13500 && pv < 22500)
                                 {
-                                    a = "DOWN";
+                                    direction = "DOWN";
                                 }
                                 else if (pv >= 22500 && pv < 31500)
                                 {
-                                    a = "LEFT";
+                                    direction = "LEFT";
                                 }
                                 var dlg1 = MessageBox.Show("You pressed " +
-                                                           list.Value.joystick.Information.InstanceName.ToString() +
-                                                           "\r\n" + "Hat " + i + " " + a + ",\r\n" +
+                                                           list.Value.joystick.Information.InstanceName +
+                                                           "\r\n" + "Hat " + i + " " + direction + ",\r\n" +
                                                            "Is this correct?", "Confirm Selection",
                                     MessageBoxButtons.YesNoCancel,
                                     MessageBoxIcon.Question);
                                 if (dlg1 == DialogResult.Yes)
                                 {
                                     str[0] = list.Value.joystick.Information.InstanceGuid.ToString();
-                                    str[1] = list.Value.joystick.Information.InstanceName.ToString();
+                                    str[1] = list.Value.joystick.Information.InstanceName;
                                     // The hat result has the form "Hat 0 RIGHT".
-                                    str[2] = "Hat " + i + " " + a;
+                                    str[2] = "Hat " + i + " " + direction;
 
                                     sw.Stop();
                                     running = false;
@@ -1121,9 +1117,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// <summary>
         /// Yes returns true. Closing the box, or answering No, returns false.
         /// </summary>
-        private bool checkResult(string a, string b)
+        private bool checkResult(string deviceName, string axisName)
         {
-            var dlg1 = MessageBox.Show("You selected " + a + " " + b, "Confirm Selection", MessageBoxButtons.YesNo,
+            var dlg1 = MessageBox.Show("You selected " + deviceName + " " + axisName, "Confirm Selection", MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
             if (dlg1 == DialogResult.Yes)
                 return true;
@@ -1138,16 +1134,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         {
             foreach (var l in attachedJoysticks)
             {
-                var joystickState = new JoystickState();
                 var cap = l.Value.joystick.Capabilities;
-                joystickState = l.Value.joystick.GetCurrentState();
-                var d = joystickState.Buttons;
+                var joystickState = l.Value.joystick.GetCurrentState();
                 l.Value.currentState = joystickState;
                 if (joystickState.Sliders.Length > 0)
                 {
                     l.Value.currentSliders = joystickState.Sliders;
                 }
-                l.Value.currentButtonState = d;
+                l.Value.currentButtonState = joystickState.Buttons;
 
                 if (cap.PovCount > 0)
                 {
