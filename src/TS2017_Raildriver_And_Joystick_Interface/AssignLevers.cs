@@ -42,8 +42,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
             if (File.Exists(Application.StartupPath + @"\Settings\LeverSettings.xml"))
             {
-                XDocument settingsXml = new XDocument();
-                settingsXml = XDocument.Load(Application.StartupPath + @"\Settings\LeverSettings.xml");
+                XDocument settingsXml = XDocument.Load(Application.StartupPath + @"\Settings\LeverSettings.xml");
                 foreach (XElement elements in settingsXml.Descendants("Levers"))
                 {
                     foreach (DataGridViewRow row in dgvLevers.Rows)
@@ -51,7 +50,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         // Rows are matched by lever name. File entries with no matching row are
                         // ignored, and rows with no entry keep blank values. The break means only
                         // the first row with a given name is filled.
-                        if (row.Cells[0].Value.ToString() == elements.Element("Lever").Value.ToString())
+                        if (row.Cells[0].Value.ToString() == elements.Element("Lever").Value)
                         {
                             row.Cells[1].Value = elements.Element("JoystickGuid").Value;
                             row.Cells[2].Value = elements.Element("JoystickName").Value;
