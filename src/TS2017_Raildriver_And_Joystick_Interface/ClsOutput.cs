@@ -232,10 +232,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 		{
 			// LINQ orderby is a stable sort. Controls with the same type and group keep the order
 			// they came in, and ControlName is not used as a sort key.
-			var newlist = (from i in this.serialData
-						   orderby i.ControlType, i.ControlGroup
-						   select i).ToList();
-			this.serialData = newlist;
+			this.serialData = (from i in this.serialData
+							   orderby i.ControlType, i.ControlGroup
+							   select i).ToList();
 		}
 	}
 
@@ -407,9 +406,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             this.SpeedoType = -1000;
             this.ChangeMphKph = false;
             this.FuelLevel = -1000;
-            // The loop runs to 4, the length given to DistancesTravelled in its field initialiser.
             // Field initialisers run before this body, so the array already exists here.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < this.DistancesTravelled.Length; i++)
             {
                 this.DistancesTravelled[i] = 0.0;
             }
@@ -573,9 +571,6 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         internal bool ReverseDirectionByCode { get; set; }
         internal bool ReversedDirectionByUser { get; set; }
 
-        /// <summary>
-        /// Has a fixed length of 4. The loop in the constructor depends on that length.
-        /// </summary>
         internal double[] DistancesTravelled = new double[4];
         /// <summary>
         /// Both dictionaries start empty. The keys are strings and the values are readings.
