@@ -224,18 +224,18 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
         private void AppendTextToTextBox(System.Windows.Forms.TextBox textbox, string text, bool autoscroll)
         {
-            int vertScrollPos = GetScrollPos(textbox.Handle, 1);
+            int vertScrollPos = GetScrollPos(textbox.Handle, SB_VERT);
 
             textbox.Text = text;
 
             if (autoscroll)
             {
-                PostMessageA(textbox.Handle, WM_VSCROLL, 7, 0);
+                PostMessageA(textbox.Handle, WM_VSCROLL, SB_BOTTOM, 0);
             }
             else
             {
-                SetScrollPos(textbox.Handle, 1, vertScrollPos, true);
-                PostMessageA(textbox.Handle, WM_VSCROLL, 4 + 65536 * vertScrollPos, 0);
+                SetScrollPos(textbox.Handle, SB_VERT, vertScrollPos, true);
+                PostMessageA(textbox.Handle, WM_VSCROLL, SB_THUMBPOSITION + 65536 * vertScrollPos, 0);
             }
         }
 
@@ -248,7 +248,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
         private void ResetControls()
         {
-            string buttonMapFile = "";
+            string leverMapFile = "";
             string inputMapFile = "";
             string buttonMapName = "";
             string shift1 = "";
@@ -264,11 +264,10 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 string[] locoSplit = currentLoco.Split(new string[] { ".." }, StringSplitOptions.RemoveEmptyEntries);
 
-                buttonMapFile = appPath + "\\KeyMaps\\Levers\\" + locoSplit[0] + "\\" + locoSplit[1] + "\\" + locoSplit[2] + ".xml";
-                if (!File.Exists(buttonMapFile)) return;
+                leverMapFile = appPath + "\\KeyMaps\\Levers\\" + locoSplit[0] + "\\" + locoSplit[1] + "\\" + locoSplit[2] + ".xml";
+                if (!File.Exists(leverMapFile)) return;
 
-                XDocument leverDoc = new XDocument();
-                leverDoc = XDocument.Load(buttonMapFile);
+                XDocument leverDoc = XDocument.Load(leverMapFile);
 
 
                 inputMapFile = appPath + "\\InputMapper\\" + leverDoc.Root.Element("InputMapperFileName").Element("Name").Value.ToString();
@@ -276,8 +275,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 buttonMapName = appPath + "\\KeyMaps\\Buttons\\" + leverDoc.Root.Element("ButtonMap").Element("MapName").Value.ToString();
                 if (!File.Exists(buttonMapName)) return;
-                XDocument buttonMapDoc = new XDocument();
-                buttonMapDoc = XDocument.Load(buttonMapName);
+                XDocument buttonMapDoc = XDocument.Load(buttonMapName);
 
                 foreach (XElement buttons in buttonMapDoc.Root.Descendants("InputMapper"))
                 {
@@ -314,16 +312,16 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                                         if (buttons.Element("Extended_Key_1").Value.ToString() == shift1 && buttons.Element("Extended_Key_2").Value.ToString() == shift2)
                                         {
-                                            ControlName = split[0].ToString();
+                                            ControlName = split[0];
                                             controllerNumber = engineControls.Find(delegate (EngineControls x) { return x.Name == ControlName; }).controlNumber;
 
-                                            foreach (KeyValuePair<string, JoystickDevices> attachedJoysticks in clsInput.attachedJoysticks)
+                                            foreach (KeyValuePair<string, JoystickDevices> joystick in clsInput.attachedJoysticks)
                                             {
-                                                if (attachedJoysticks.Key == buttons.Element("ControllerGuid").Value.ToString())
+                                                if (joystick.Key == buttons.Element("ControllerGuid").Value.ToString())
                                                 {
                                                     if (int.TryParse(buttons.Element("Button").Value.ToString(), out int buttonNumber))
                                                     {
-                                                        if (attachedJoysticks.Value.currentButtonState[buttonNumber])
+                                                        if (joystick.Value.currentButtonState[buttonNumber])
                                                         {
                                                             Input.SetControllerValue(controllerNumber, 1);
                                                         }
