@@ -62,8 +62,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					// Reversal flips the input before any mapping, so 0.2 is treated as 0.8.
 					v = 1f - v;
 				}
-				// Tables that run high to low are mapped from the max end downwards. For example,
-				// with no neutral and range {1, -1}, v=0.25 gives 0.25*(1-1)+... see line 82.
+				// Tables that run high to low are mapped from the max end downwards.
 				if (valMinFromNotch > valMaxFromNotch)
 				{
 					if (neutralVal != -100f)
@@ -74,7 +73,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							// of neutral, so v=0.5 always lands exactly on neutralVal. For
 							// example, with range {-1, 1}, neutral 0 and v=0.25, the result is
 							// 0.25/0.5*(0-1)+1 = 0.5.
-							if ((double)v <= 0.5)
+							if (v <= 0.5)
 							{
 								calcValue = ((v - 0f) / 0.5f * (neutralVal - valMaxFromNotchRange)) + valMaxFromNotchRange;
 							}
@@ -83,7 +82,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 								calcValue = ((v - 0.5f) / 0.5f * (valMinFromNotchRange - neutralVal)) + neutralVal;
 							}
 						}
-						else if ((double)v <= 0.5)
+						else if (v <= 0.5)
 						{
 							calcValue = v / 0.5f * (neutralVal - ecMax) + ecMax;
 						}
@@ -109,7 +108,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					}
 					if (fNotches > 0)
 					{
-						var successMethod = false;
+						var snapByPosition = false;
 						// Checks whether the table breaks its own direction, that is, the values
 						// are not monotonic end to end. When they do, snapping goes by lever
 						// position instead of by the computed value.
@@ -119,7 +118,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							{
 								if (leverNotches[control].notchValues[j] > leverNotches[control].notchValues[j + 1])
 								{
-									successMethod = true;
+									snapByPosition = true;
 								}
 							}
 						}
@@ -129,11 +128,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							{
 								if (leverNotches[control].notchValues[j] < leverNotches[control].notchValues[j + 1])
 								{
-									successMethod = true;
+									snapByPosition = true;
 								}
 							}
 						}
-						if (successMethod)
+						if (snapByPosition)
 						{
 							// Each notch gets an equal share of lever travel. With 5 notches, each
 							// step is 0.25 of travel.
@@ -142,9 +141,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							{
 								// Snaps by lever position. The table runs downward from v=1, so
 								// notch idx sits at 1 - idx*notch.
-								if ((double)v <= 1 - idx * notch && (double)v > 1 - (idx + 1) * notch)
+								if (v <= 1 - idx * notch && v > 1 - (idx + 1) * notch)
 								{
-									if ((double)v <= ((1 - idx * notch) + (1 - (idx + 1) * notch)) / 2f)
+									if (v <= ((1 - idx * notch) + (1 - (idx + 1) * notch)) / 2f)
 									{
 										calcValue = leverNotches[control].notchValues[idx + 1];
 									}
@@ -184,7 +183,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					{
 						if (fRange != 0)
 						{
-							if ((double)v <= 0.5)
+							if (v <= 0.5)
 							{
 								calcValue = ((v - 0f) / 0.5f * (neutralVal - valMinFromNotchRange)) + valMinFromNotchRange;
 							}
@@ -195,7 +194,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 								calcValue = ((v - 0.5f) / 0.5f * (valMaxFromNotchRange - neutralVal)) + neutralVal;
 							}
 						}
-						else if ((double)v <= 0.5)
+						else if (v <= 0.5)
 						{
 							calcValue = (v - 0f) / 0.5f * (neutralVal - ecMin) + ecMin;
 						}
@@ -220,14 +219,14 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					}
 					if (fNotches > 0)
 					{
-						var successMethod2 = false;
+						var snapByPosition = false;
 						if (valMaxFromNotch > valMinFromNotch)
 						{
 							for (var j = 0; j < fNotches - 1; j++)
 							{
 								if (leverNotches[control].notchValues[j] > leverNotches[control].notchValues[j + 1])
 								{
-									successMethod2 = true;
+									snapByPosition = true;
 								}
 							}
 						}
@@ -237,21 +236,21 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 							{
 								if (leverNotches[control].notchValues[j] < leverNotches[control].notchValues[j + 1])
 								{
-									successMethod2 = true;
+									snapByPosition = true;
 								}
 							}
 						}
-						if (successMethod2)
+						if (snapByPosition)
 						{
-							var notch2 = 1f / (fNotches - 1f);
+							var notch = 1f / (fNotches - 1f);
 							for (idx = 0; idx < fNotches - 1; idx++)
 							{
 								// Picks the segment that holds v and snaps to its nearer end. For
 								// example, with 5 notches and v=0.4, the segment is 0.25..0.5 and
 								// the midpoint is 0.375, so notch index 2 is chosen.
-								if ((double)v >= idx * notch2 && (double)v < (idx + 1) * notch2)
+								if (v >= idx * notch && v < (idx + 1) * notch)
 								{
-									if ((double)v >= ((idx * notch2) + ((idx + 1) * notch2)) / 2f)
+									if (v >= ((idx * notch) + ((idx + 1) * notch)) / 2f)
 									{
 										calcValue = leverNotches[control].notchValues[idx + 1];
 									}
@@ -342,8 +341,8 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 				// The loop runs once at most, because both outcomes return.
 				while (!success)
 				{
-					var num = openFileDialog.ShowDialog(this);
-					if (num == DialogResult.OK)
+					var diaResult = openFileDialog.ShowDialog(this);
+					if (diaResult == DialogResult.OK)
 					{
 						if (File.Exists(Path.GetDirectoryName(openFileDialog.FileName) + "\\railworks.exe"))
 						{
@@ -373,8 +372,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			}
 			if (File.Exists(railWorksPath + "railworks.exe"))
 			{
-				var diaResult = DialogResult.None;
-				diaResult = MessageBox.Show("Railworks was found in \r\n" + railWorksPath + "\r\n Is this correct", "RailWorks Location", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+				var diaResult = MessageBox.Show("Railworks was found in \r\n" + railWorksPath + "\r\n Is this correct", "RailWorks Location", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 				if (diaResult == DialogResult.Yes)
 				{
 					saveSettings();
@@ -383,23 +381,23 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 				if (diaResult == DialogResult.No)
 				{
 					railWorksPath = string.Empty;
-					var openFileDialog2 = new OpenFileDialog();
-					openFileDialog2.InitialDirectory = "C:\\";
-					openFileDialog2.Filter = "*exe files (*.exe)|*.exe";
-					openFileDialog2.RestoreDirectory = true;
+					var openFileDialog = new OpenFileDialog();
+					openFileDialog.InitialDirectory = "C:\\";
+					openFileDialog.Filter = "*exe files (*.exe)|*.exe";
+					openFileDialog.RestoreDirectory = true;
 					while (!success)
 					{
-						diaResult = openFileDialog2.ShowDialog();
+						diaResult = openFileDialog.ShowDialog();
 						if (diaResult == DialogResult.OK)
 						{
-							if (File.Exists(Path.GetDirectoryName(openFileDialog2.FileName) + "\\railworks.exe"))
+							if (File.Exists(Path.GetDirectoryName(openFileDialog.FileName) + "\\railworks.exe"))
 							{
-								railWorksPath = Path.GetDirectoryName(openFileDialog2.FileName) + "\\";
+								railWorksPath = Path.GetDirectoryName(openFileDialog.FileName) + "\\";
 								success = true;
 								saveSettings();
 								return true;
 							}
-							MessageBox.Show("Railworks.exe was not found in\r\n " + Path.GetDirectoryName(openFileDialog2.FileName) + "\\\r\nPlease try again", "Railworks Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+							MessageBox.Show("Railworks.exe was not found in\r\n " + Path.GetDirectoryName(openFileDialog.FileName) + "\\\r\nPlease try again", "Railworks Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 						}
 						else if (diaResult == DialogResult.Cancel)
 						{
@@ -438,26 +436,26 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			else
 			{
 				MessageBox.Show("Unable to locate the railworks.exe file\r\n Please select the correct location now", "Railworks Location Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-				var openFileDialog3 = new OpenFileDialog();
-				openFileDialog3.InitialDirectory = "C:\\";
-				openFileDialog3.Filter = "*exe files (*.exe)|*.exe";
-				openFileDialog3.RestoreDirectory = true;
+				var openFileDialog = new OpenFileDialog();
+				openFileDialog.InitialDirectory = "C:\\";
+				openFileDialog.Filter = "*exe files (*.exe)|*.exe";
+				openFileDialog.RestoreDirectory = true;
 				// Retries until a folder holding railworks.exe is picked, or until Cancel is
 				// pressed while the current path is invalid. Cancel with a valid current path
 				// shows the dialog again.
 				while (!success)
 				{
-					var diaResult = openFileDialog3.ShowDialog();
+					var diaResult = openFileDialog.ShowDialog();
 					if (diaResult == DialogResult.OK)
 					{
-						if (File.Exists(Path.GetDirectoryName(openFileDialog3.FileName) + "\\railworks.exe"))
+						if (File.Exists(Path.GetDirectoryName(openFileDialog.FileName) + "\\railworks.exe"))
 						{
-							railWorksPath = Path.GetDirectoryName(openFileDialog3.FileName) + "\\";
+							railWorksPath = Path.GetDirectoryName(openFileDialog.FileName) + "\\";
 							success = true;
 							saveSettings();
 							return true;
 						}
-						MessageBox.Show("Railworks.exe was not found in\r\n " + Path.GetDirectoryName(openFileDialog3.FileName) + "\\\r\nPlease try again", "Railworks Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+						MessageBox.Show("Railworks.exe was not found in\r\n " + Path.GetDirectoryName(openFileDialog.FileName) + "\\\r\nPlease try again", "Railworks Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 					}
 					else if (diaResult == DialogResult.Cancel && !File.Exists(railWorksPath + "railworks.exe"))
 					{
@@ -485,11 +483,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			}
 			dataArray[1] = 133;
 			dataArray[7] = 1;
-			var i2 = 404;
+			var result = 404;
 			// WriteData is retried for as long as it returns 404. Any other result ends the loop.
-			while (i2 == 404)
+			while (result == 404)
 			{
-				i2 = clsInput.attachedRaildrivers["Raildriver (210) ID (0)"].device.WriteData(dataArray);
+				result = clsInput.attachedRaildrivers["Raildriver (210) ID (0)"].device.WriteData(dataArray);
 			}
 		}
 
@@ -522,11 +520,10 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			// The instructions are shown only when no calibration file exists yet for this device.
 			if (!File.Exists(appPath + "Settings\\" + completeFileName + "_Calibration.txt"))
 			{
-				MessageBox.Show(string.Concat(""
-					+ "To calibrate the Raildriver all you need to do is move each lever in turn to the"
+				MessageBox.Show("To calibrate the Raildriver all you need to do is move each lever in turn to the"
 					+ " positions marked with a button on the form next to each lever and then click the button"
-					+ Environment.NewLine + "If you make a mistake just move the lever to the correct position and click the button again",
-					Environment.NewLine, Environment.NewLine + "Press the \"Save Calibration \" button when finished"), "Calibration Required", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+					+ Environment.NewLine + "If you make a mistake just move the lever to the correct position and click the button again"
+					+ Environment.NewLine + Environment.NewLine + "Press the \"Save Calibration \" button when finished", "Calibration Required", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 			}
 			frmCalibrateRaildriver.ShowDialog();
 			Show();
@@ -578,7 +575,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 								{
 									'='
 								});
-								var item = default(ControlValues);
+								var item = new ControlValues();
 								item.ControlType = array[0].Trim();
 								item.ControlGroup = array[1].Trim();
 								item.ControlName = array[2].Trim();
@@ -630,10 +627,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 			}
 			else if (Directory.Exists(Application.StartupPath + "\\Backup\\Assets") && mnuModeAdvanced.Checked)
 			{
-				var result = MessageBox.Show(string.Concat(""
-					+ "When you ran the program for the first time, all the required edited engine scripts were saved in a backup folder."
-					+ "\r\nThis was done to allow the files to be copied back to your Assets folder without going through the whole extraction process again.",
-					"\r\n\nDo you want to copy the files back without running the Data Extractor?"), "Data Already Extracted", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+				var result = MessageBox.Show("When you ran the program for the first time, all the required edited engine scripts were saved in a backup folder."
+					+ "\r\nThis was done to allow the files to be copied back to your Assets folder without going through the whole extraction process again."
+					+ "\r\n\nDo you want to copy the files back without running the Data Extractor?", "Data Already Extracted", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 				if (result == DialogResult.Yes)
 				{
 					var restored = false;
@@ -698,7 +694,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
 		private void mnuExtractSingleFolder_Click(object sender, EventArgs e)
 		{
-			var deleteExisting1 = false;
+			var deleteExisting = false;
 			// assetsPath is swapped for the chosen folder only during this call and is restored on
 			// every exit path.
 			var startDir = assetsPath;
@@ -723,7 +719,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 				}
 				if (deleteMaps == DialogResult.Yes)
 				{
-					deleteExisting1 = true;
+					deleteExisting = true;
 				}
 				if (mnuModeAdvanced.Checked)
 				{
@@ -740,7 +736,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 					}
 				}
 				var frmDataExtractor = new frmDataExtractor();
-				frmDataExtractor.deleteExisting = deleteExisting1;
+				frmDataExtractor.deleteExisting = deleteExisting;
 				frmDataExtractor.firstRun = false;
 				frmDataExtractor.template = template;
 				frmDataExtractor.Show();
@@ -776,7 +772,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 		{
 			var frmDataExtractor = new frmDataExtractor();
 			// The original folder is restored after the undo, as in the single-folder extraction.
-			var satrtFolder = assetsPath;
+			var startFolder = assetsPath;
 			var frmGetDirectory = new frmGetDirectory();
 			frmGetDirectory.path = assetsPath;
 			frmGetDirectory.ShowDialog();
@@ -789,7 +785,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 				frmDataExtractor.Show();
 				frmDataExtractor.undoFiles(assetsPath);
 			}
-			assetsPath = satrtFolder;
+			assetsPath = startFolder;
 			running = false;
 		}
 
