@@ -817,8 +817,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             if (File.Exists(Form1.appPath + @"Settings\LeverSettings.xml"))
             {
                 AssignedLevers = new List<JoystickLever>();
-                XDocument storedLevers = new XDocument();
-                storedLevers = XDocument.Load(Form1.appPath + @"Settings\LeverSettings.xml");
+                XDocument storedLevers = XDocument.Load(Form1.appPath + @"Settings\LeverSettings.xml");
 
                 foreach (XElement xe in storedLevers.Descendants("Levers"))
                 {

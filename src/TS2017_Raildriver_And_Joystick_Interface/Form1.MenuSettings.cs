@@ -169,10 +169,10 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 // The sensitivity must lie within the control's Minimum and Maximum, since
                 // assigning a value outside that range to a NumericUpDown throws.
-                int value1 = 0;
-                if (int.TryParse(XMLFile.Element("Menu").Element("RaildriverSensitivity").Value.ToString(), out value1))
+                int sensitivity = 0;
+                if (int.TryParse(XMLFile.Element("Menu").Element("RaildriverSensitivity").Value.ToString(), out sensitivity))
                 {
-                    numRaildriverSensitivity.Value = (decimal)value1;
+                    numRaildriverSensitivity.Value = sensitivity;
                 }
 
                 if (XMLFile.Element("Menu").Element("mnuShowGradientUKStyle") != null && bool.TryParse(XMLFile.Element("Menu").Element("mnuShowGradientUKStyle").Value.ToString(), out value))
@@ -213,10 +213,10 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 if (XMLFile.Element("Menu").Element("Delay_ms") != null)
                 {
-                    int value2 = 0;
-                    if (int.TryParse(XMLFile.Element("Menu").Element("Delay_ms").Value.ToString(), out value2))
+                    int delayMs = 0;
+                    if (int.TryParse(XMLFile.Element("Menu").Element("Delay_ms").Value.ToString(), out delayMs))
                     {
-                        delay = value2;
+                        delay = delayMs;
                     }
                 }
 

@@ -353,7 +353,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             //Saved settings here include the name of the last loaded Button map
             loadSettings();
             
-            AutoCheckForUpdates = mnuAutomatcallyCheckOnlineForUpdates.Checked? true: false;
+            AutoCheckForUpdates = mnuAutomatcallyCheckOnlineForUpdates.Checked;
 
             //Got these now so let's make sure TS2019 is where we think it is
             if (!File.Exists(railWorksPath + "railworks.exe"))
