@@ -16,7 +16,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         XmlTextReader Reader;
         DialogResult dr;
 
-        private string s = "";
+        private string details = "";
 
         /// <summary>
         ///     Checks for updates to software
@@ -56,7 +56,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                                         DownloadURL = Reader.Value;
                                         break;
                                     case "Details":
-                                        s = Reader.Value;
+                                        details = Reader.Value;
                                         break;
                                 }
                         }
@@ -135,7 +135,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         {
             RequestAnswer YesNoCnl = new RequestAnswer();
             YesNoCnl._Message = "There is an update available to Version " + LatestVersion.ToString() + "\r\nDo you wish to download the update Y/N/Cancel";
-            YesNoCnl._Changes = s;
+            YesNoCnl._Changes = details;
             dr = YesNoCnl.ShowDialog();
             YesNoCnl.Dispose();
         }

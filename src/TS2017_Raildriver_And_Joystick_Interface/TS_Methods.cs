@@ -22,7 +22,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         internal string GetControlData(ref List<EngineControls> enginecontrols, string appPath, string railWorksPath)
         {
             string output = string.Empty;
-            string engineName = string.Empty;
+            string throttleKind = string.Empty;
             enginecontrols.Clear();
 
             IntPtr pntr = Input.GetControllerList();
@@ -55,22 +55,22 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         ec.ControlGroup = Form1.controlNames[j].ControlGroup;
                         enginecontrols.Add(ec);
 
-                        // ThrottleAndBrake takes priority. Once engineName is "Regulator", any
+                        // ThrottleAndBrake takes priority. Once throttleKind is "Regulator", any
                         // later throttle-group control replaces it; Regulator is only taken when
                         // nothing was chosen yet.
                         if (ec.ControlGroup == "ThrottleAndBrake" || ec.ControlGroup == "Throttle")
                         {
                             if (ec.Name == "ThrottleAndBrake")
                             {
-                                engineName = ec.Name;
+                                throttleKind = ec.Name;
                             }
-                            else if (engineName == "Regulator")
+                            else if (throttleKind == "Regulator")
                             {
-                                engineName = ec.Name;
+                                throttleKind = ec.Name;
                             }
-                            else if (engineName == string.Empty && ec.Name == "Regulator")
+                            else if (throttleKind == string.Empty && ec.Name == "Regulator")
                             {
-                                engineName = ec.Name;
+                                throttleKind = ec.Name;
                             }
                         }
                     }
@@ -109,39 +109,39 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             {
                 try
                 {
-                    FileStream fStream1 = new FileStream(railWorksPath + "plugins\\getdata.txt", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    StreamReader iStreamReader1 = new StreamReader(fStream1);
+                    FileStream fStream = new FileStream(railWorksPath + "plugins\\getdata.txt", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                    StreamReader iStreamReader = new StreamReader(fStream);
 
-                    while (!iStreamReader1.EndOfStream)
+                    while (!iStreamReader.EndOfStream)
                     {
-                        output = iStreamReader1.ReadLine();
+                        output = iStreamReader.ReadLine();
                         if (!string.IsNullOrEmpty(output))
                         {
                             ss = output.Split(new char[] { ':' });
                             // A record is five consecutive "Key:Value" lines starting with
                             // ControlType, then name, min, max and current value. A short or
-                            // malformed record throws, and the catch clears engineName.
+                            // malformed record throws, and the catch clears throttleKind.
                             if (ss.Length == 2 && ss[0] == "ControlType")
                             {
                                 ec = new EngineControls();
                                 ec.ControlGroup = ss[1];
                                 //ControlType 
-                                output = iStreamReader1.ReadLine();
+                                output = iStreamReader.ReadLine();
                                 ss = output.Split(new char[] { ':' });
                                 ec.Name = ss[1];
                                 //read name
-                                output = iStreamReader1.ReadLine();
+                                output = iStreamReader.ReadLine();
                                 ss = output.Split(new char[] { ':' });
                                 // Convert.ToSingle uses the current culture, so a decimal
                                 // separator that does not match the culture fails and ends the
                                 // read.
                                 ec.Min =  Convert.ToSingle(ss[1]);
                                 //readMin
-                                output = iStreamReader1.ReadLine();
+                                output = iStreamReader.ReadLine();
                                 ss = output.Split(new char[] { ':' });
                                 ec.Max = Convert.ToSingle(ss[1]);
                                 //readMax
-                                output = iStreamReader1.ReadLine();
+                                output = iStreamReader.ReadLine();
                                 ss = output.Split(new char[] { ':' });
                                 ec.CurrentValue = Convert.ToSingle(ss[1]);
 
@@ -156,48 +156,48 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             }
                         }
                     }
-                    fStream1.Close();
-                    iStreamReader1.Close();
+                    fStream.Close();
+                    iStreamReader.Close();
                 }
                 catch (Exception)
                 {
-                    engineName = string.Empty;
+                    throttleKind = string.Empty;
                 }
             }
-            return engineName;
+            return throttleKind;
 
         }
 
-        internal Dictionary<string, TrainControls> TrainControlValues(string loconame, string apPath)
+        internal Dictionary<string, TrainControls> TrainControlValues(string loconame, string appPath)
         {
-            string username = string.Empty;
             string provider = string.Empty;
-            string provider_id = string.Empty;
+            string product = string.Empty;
+            string engineFile = string.Empty;
             string profile = string.Empty;
             XDocument xdoc = new XDocument();
             Dictionary<string, TrainControls> tc = new Dictionary<string, TrainControls>();
 
             TrainControls trainControl;
 
-            string[] temp = loconame.Split(new string[] { ".." }, StringSplitOptions.RemoveEmptyEntries);
+            string[] locoSplit = loconame.Split(new string[] { ".." }, StringSplitOptions.RemoveEmptyEntries);
 
             string[] names = Marshal.PtrToStringAnsi(Input.GetControllerList()).Split(new string[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
 
             // At least three non-empty parts are needed; for example "a..b..c" loads
             // KeyMaps\Levers\a\b\c.xml.
-            if (temp.Length > 2 && !string.IsNullOrEmpty(temp[2]))
+            if (locoSplit.Length > 2 && !string.IsNullOrEmpty(locoSplit[2]))
             {
-                username = temp[0];
-                provider = temp[1];
-                provider_id = temp[2] + ".xml";
+                provider = locoSplit[0];
+                product = locoSplit[1];
+                engineFile = locoSplit[2] + ".xml";
 
                 try
                 {
-                    xdoc = XDocument.Load(apPath + "KeyMaps\\Levers\\" + username + "\\" + provider + "\\" + provider_id);
+                    xdoc = XDocument.Load(appPath + "KeyMaps\\Levers\\" + provider + "\\" + product + "\\" + engineFile);
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show("Error reading lever keymap. \r\nLoconame = " + username + " - " + provider + " - " + provider_id);
+                    MessageBox.Show("Error reading lever keymap. \r\nLoconame = " + provider + " - " + product + " - " + engineFile);
                     return tc;
                 }
                 // The file's ButtonMap/MapName is stored on Form1 as both the bare name and the
@@ -256,15 +256,15 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// Replaces "/" with a space, then strips every character invalid in file names or paths;
         /// "A/B:C" becomes "A BC".
         /// </summary>
-        internal string SanitizeFileName(string p)
+        internal string SanitizeFileName(string fileName)
         {
-            string d = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars()) + "\"<>:|?*\\";
-            p = p.Replace("/", " ");
-            foreach (var item in d)
+            string invalidChars = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars()) + "\"<>:|?*\\";
+            fileName = fileName.Replace("/", " ");
+            foreach (var item in invalidChars)
             {
-                p = p.Replace(item.ToString(), string.Empty);
+                fileName = fileName.Replace(item.ToString(), string.Empty);
             }
-            return p;
+            return fileName;
         }
     }
 
