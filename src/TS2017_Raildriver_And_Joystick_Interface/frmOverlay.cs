@@ -382,7 +382,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 direct3dCreated = true;//no exception
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
                 running = false;
                 direct3dCreated = false;
@@ -396,7 +396,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 direct3dCreated = true;//no exception
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
                 running = false;
                 direct3dCreated = false;
@@ -417,7 +417,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                 direct3dCreated = true;
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
                 running = false;
                 direct3dCreated = false;
@@ -586,7 +586,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         // other unit: 20 m/s gives 72 kph, or 44.7 mph when swapped.
                         if (data.SpeedoType == 2)//if running in KPH
                         {
-                            overlaySpeed = data.CurrentSpeed * 3.6F;
+                            overlaySpeed = data.CurrentSpeed * mpstokph;
                             // warningDistance is in whatever distance unit is being shown. 1 km
                             // and 0.6 mile are about the same real distance, so the
                             // speed-limit-ahead warning starts at roughly the same point in either
@@ -607,7 +607,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                             if (data.ChangeMphKph)
                             {
-                                overlaySpeed *= 1.609344F;
+                                overlaySpeed *= MPHTOKPH;
                                 warningDistance = 1;
                             }
                         }
@@ -3428,28 +3428,28 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                         }
                         else if (Math.Abs(data.CurrentSpeed) > 2)
                         {
-                            double ol = 0;
+                            double overlaySpeed = 0;
 
                             if (data.SpeedoType == 2)
                             {
-                                ol = data.CurrentSpeed * 3.6F;
+                                overlaySpeed = data.CurrentSpeed * mpstokph;
 
                                 if (data.ChangeMphKph)
                                 {
-                                    ol *= KPHTOMPH;
+                                    overlaySpeed *= KPHTOMPH;
                                 }
                             }
                             else
                             {
-                                ol = data.CurrentSpeed * mpstomph;
+                                overlaySpeed = data.CurrentSpeed * mpstomph;
 
                                 if (data.ChangeMphKph)
                                 {
-                                    ol *= 1.609344F;
+                                    overlaySpeed *= MPHTOKPH;
                                 }
                             }
 
-                            if (Math.Abs(ol) - data.CurrentSpeedLimit > 0.9f)
+                            if (Math.Abs(overlaySpeed) - data.CurrentSpeedLimit > 0.9f)
                             {
                                 centreLineNumber++;
                                 string[] myText2 = new string[] { "", "" };
@@ -3695,7 +3695,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     // overlay has to be recreated to draw again.
                     device.Present();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     running = false;
                     direct3dCreated = false;
@@ -3745,11 +3745,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
             // Only the top-left corner of these 10×10 rectangles matters. NoClip lets the text run
             // past them. The four one-pixel diagonal offsets around the main position give the
             // outline copies.
-            RawRectangle bounds = new RawRectangle(position.X, (int)(position.Y), position.X + 10, (int)(position.Y) + 10);
-            RawRectangle bounds1 = new RawRectangle(position.X - 1, (int)(position.Y) - 1, position.X + 10, (int)(position.Y) + 10);
-            RawRectangle bounds2 = new RawRectangle(position.X + 1, (int)(position.Y) - 1, position.X + 10, (int)(position.Y) + 10);
-            RawRectangle bounds3 = new RawRectangle(position.X - 1, (int)(position.Y) + 1, position.X + 10, (int)(position.Y) + 10);
-            RawRectangle bounds4 = new RawRectangle(position.X + 1, (int)(position.Y) + 1, position.X + 10, (int)(position.Y) + 10);
+            RawRectangle bounds = new RawRectangle(position.X, position.Y, position.X + 10, position.Y + 10);
+            RawRectangle bounds1 = new RawRectangle(position.X - 1, position.Y - 1, position.X + 10, position.Y + 10);
+            RawRectangle bounds2 = new RawRectangle(position.X + 1, position.Y - 1, position.X + 10, position.Y + 10);
+            RawRectangle bounds3 = new RawRectangle(position.X - 1, position.Y + 1, position.X + 10, position.Y + 10);
+            RawRectangle bounds4 = new RawRectangle(position.X + 1, position.Y + 1, position.X + 10, position.Y + 10);
 
             // The outline copies go first so the foreground drawn last sits on top of them. With
             // drawFontBorder off only the single foreground copy is drawn.
@@ -3762,7 +3762,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     f.DrawText(null, myText, bounds3, FontDrawFlags.NoClip, bgColor);
                     f.DrawText(null, myText, bounds4, FontDrawFlags.NoClip, bgColor);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     // If any outline copy throws, the foreground for this row is skipped too, and
                     // the row is missing for this frame.
@@ -3774,7 +3774,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
             if (data.SpeedoType == 2)
             {
-                currentSpeed = data.CurrentSpeed * 3.6F;
+                currentSpeed = data.CurrentSpeed * mpstokph;
 
                 if (data.ChangeMphKph)
                 {
@@ -3787,7 +3787,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                 if (data.ChangeMphKph)
                 {
-                    currentSpeed *= 1.609344F;
+                    currentSpeed *= MPHTOKPH;
                 }
             }
 
@@ -3930,11 +3930,11 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            float spaceHeight;
+            float oldLineHeight;
             // One "M" of the current font gives the step for sideways moves in cases 33 and 34. It
             // is measured again after a size change in case 30 so the step matches the new font.
             // Messages come before Load sets myFont and after FormClosing releases it.
-            SizeF emptySizeF = myFont == null ? SizeF.Empty : TextRenderer.MeasureText("M", myFont);
+            SizeF charSize = myFont == null ? SizeF.Empty : TextRenderer.MeasureText("M", myFont);
 
             // The base form handles every message first. Hotkeys are then picked out by message
             // number without changing what the base did with them.
@@ -4131,9 +4131,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
 
                     case 30://Shift + Alt + S
                         {
-                            // spaceHeight keeps the line pitch from before the change, so the
+                            // oldLineHeight keeps the line pitch from before the change, so the
                             // vertical offset can be rescaled to the new pitch.
-                            spaceHeight = lineMultiplier;
+                            oldLineHeight = lineMultiplier;
 
                             // Each press steps the font down one size and wraps from extra small
                             // back to extra large: XL → L → M → S → XS → XL. fxxl is never chosen
@@ -4179,13 +4179,13 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             //measure a character to get optimal spacing + stretch to fit formsize
                             sf = TextRenderer.MeasureText("M", myFont);
 
-                            emptySizeF = TextRenderer.MeasureText("M", myFont);
+                            charSize = TextRenderer.MeasureText("M", myFont);
                             lineMultiplier = sf.Height;
                             // Scaling by old height / new height keeps the block near the same
                             // pixel position. With an old height of 18, a new height of 15 and an
                             // offset of 5 rows, the offset becomes 6 rows, still 90 px from the
                             // top.
-                            addLineNumbers *= (spaceHeight / sf.Height);
+                            addLineNumbers *= (oldLineHeight / sf.Height);
 
                             // This is how many rows of the new font fit in the form. A 768 px form
                             // with 15 px rows holds 51.2 rows.
@@ -4233,9 +4233,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             // Moving right leaves room for at least 20 "M" widths to the right of
                             // the margin. With a 10 px "M" on a 1024 px overlay, steps are allowed
                             // while sideMargin ≤ 824.
-                            if (sideMargin + (emptySizeF.Width * 20) <= Width)
+                            if (sideMargin + (charSize.Width * 20) <= Width)
                             {
-                                sideMargin += (int)(emptySizeF.Width);
+                                sideMargin += (int)(charSize.Width);
                                 saveRequired = true;
                             }
 
@@ -4247,9 +4247,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                             // Moving left takes a whole character width, and only when more than
                             // one width remains. With a 10 px step, 15 becomes 5, and 5 then stays
                             // at 5.
-                            if (sideMargin > (emptySizeF.Width))
+                            if (sideMargin > (charSize.Width))
                             {
-                                sideMargin -= (int)(emptySizeF.Width);
+                                sideMargin -= (int)(charSize.Width);
                                 if (sideMargin < 0)
                                     sideMargin = 0;
 
@@ -4282,9 +4282,9 @@ namespace TS2017_Raildriver_And_Joystick_Interface
         /// form is playing its own alert, a true call does nothing at all, neither starting nor
         /// stopping anything.
         /// </summary>
-        private void PlaySound(bool b)
+        private void PlaySound(bool play)
         {
-            if (b && !ParentForm.playingAlertSound)
+            if (play && !ParentForm.playingAlertSound)
             {
                 if (!playingSound)
                 {
@@ -4306,7 +4306,7 @@ namespace TS2017_Raildriver_And_Joystick_Interface
                     }
                 }
             }
-            else if (!b)
+            else if (!play)
             {
                 soundPlayer.Stop();
                 playingSound = false;
